@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Xml;
+
+/// <summary>
+/// Property-list reader: dict becomes a nested PList, array a List, and every other element its
+/// unescaped text.
+/// </summary>
+public class PList : Dictionary<string, object>
+{
+	#region 构造方法
+	public PList() { }
+	public PList(string file) { Load(file); }
+	#endregion
+
+	#region 加载
+	public void Load(string file)
+	{
+		this.Clear();
+		XmlParser parser = new XmlParser();
+		if (parser != null && parser.Parse(file))
+		{
+			// Only the first dict in the document is read as the root.
+			XmlNode disct = parser.root.GetElementsByTagName("dict").Item(0);
+
+			Parse(this, disct.ChildNodes);
+		}
+	}
+
+	private void Parse(PList dict, XmlNodeList elements)
+	{
+		// Dict children must alternate key then value; each key's inner text names the entry, and
+		// a repeated key overwrites the earlier one.
+		for (int i = 0; i < elements.Count; i += 2)
+		{
+			XmlNode node = elements.Item(i);
+			XmlNode val = elements.Item(i + 1);
+			dict[node.InnerXml] = ParseValue(val);
+		}
+	}
+
+	private List<System.Object> ParseArray(XmlNodeList elements)
+	{
+		List<System.Object> data = new List<System.Object>();
+		foreach (XmlNode element in elements)
+		{
+			System.Object obj = ParseValue(element);
+			data.Add(obj);
+		}
+		return data;
+	}
+	private System.Object ParseValue(XmlNode val)
+	{
+		string name = val.Name.ToString();
+		switch (name)
+		{
+			case "dict":
+				PList dict = new PList();
+				Parse(dict, val.ChildNodes);
+				return dict;
+			case "array":
+				return ParseArray(val.ChildNodes);
+			default:
+				return praseXMLValue(val.InnerXml);
+		}
+	}
+	#endregion
+	public static string praseXMLValue(string value)
+	{
+		// &amp; is decoded before &lt;, so an escaped "&amp;lt;" becomes "<".
+		value = value.Replace("&#39;", "\'");
+		value = value.Replace("&amp;", "&");
+		value = value.Replace("&quot;", "\"");
+		value = value.Replace("&apos;", "\'");
+		value = value.Replace("&lt;", "<");
+		value = value.Replace("&gt;", ">");
+		// <R> and <r> both become line breaks.
+		value = value.Replace("<R>", "<r>");
+		value = value.Replace("<r>", "\n");
+		// Each pass turns two spaces into one, so four spaces end up as two.
+		value = value.Replace("  ", " ");
+
+		return value;
+	}
+}

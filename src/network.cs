@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class network : MonoBehaviour
+{
+    bool bo = false;
+    // Update is called once per frame
+    void Update()
+    {
+        // While offline the game is frozen through timeScale and the flag remembers the outage.
+        if (Application.internetReachability == NetworkReachability.NotReachable)
+        {
+            Debug.Log("无网络");
+            bo = true;
+            Time.timeScale = 0;
+            
+        }
+        else
+        {
+            if(bo == true)
+            {
+                Debug.Log("有网络");
+                // On reconnect scene 0 is reloaded and time restored; the flag makes this happen
+                // once per outage, not every online frame.
+                SceneManager.LoadScene(0);
+                Time.timeScale = 1;
+                bo = false;
+            }
+            
+        }
+    }
+}
