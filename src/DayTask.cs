@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BK;
 public class DayTask : MonoBehaviour
 {
     int saveYear;//取出存储的年

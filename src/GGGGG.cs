@@ -1,4 +1,3 @@
-using BK;
 using DG.Tweening;
 using DG.Tweening.Core;
 using UnityEngine;

@@ -418,9 +418,11 @@ public class MopubWrapper : MonoBehaviourSingleton<MopubWrapper>
     IMopubWrapper wrapper;
     public MopubWrapper()
     {
-        // The Android backend is chosen unconditionally. DefaultWrapper is used only if this line
-        // is changed.
+#if UNITY_ANDROID && !UNITY_EDITOR
         wrapper = new AndroidWrapper();      
+#else
+        wrapper = new DefaultWrapper();
+#endif
     }
 
     public void Init()

@@ -127,13 +127,13 @@ public class RateModel
                 {
                     // The time is stamped before returning, so the weekly gap restarts even if the
                     // player dismisses the prompt.
-                    LastRateTime = TimeTool.GetUtcSecond();
+                    LastRateTime = (uint)GameUtil.Time.GetTimeStampByUtcNow();
                     return true;
                 }
             }
             else
             {
-                LastRateTime = TimeTool.GetUtcSecond();
+                LastRateTime = (uint)GameUtil.Time.GetTimeStampByUtcNow();
                 return true;
             }
         }
@@ -149,7 +149,7 @@ public class RateModel
     {
         if (LastRateTime != 0)
         {
-            DateTime dtFrom = TimeTool.GetDatetimeFromUtcsecond(LastRateTime);
+            DateTime dtFrom = GameUtil.Time.GetDateTimeByTimeStamp(LastRateTime);
             TimeSpan ts = DateTime.Now - dtFrom;
             // Sunday is 0 in DayOfWeek. Mapping it to 7 gives days into a Monday-based week. For
             // example, on Wednesday (3), a prompt 3 or more days ago fell in an earlier week.

@@ -1,4 +1,4 @@
-using ThirdInnerSdk.WeiXinSDK;
+using static ThirdInnerSdk.WeiXinSDK;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -56,14 +56,14 @@ public class SettingView : AnimateView
     public void OnGirlAvatarSelected()
     {
         currentAvatar = 0;
-        HPrefs.SetValue("avatar_selected", currentAvatar) ;
+        PrefsManager.SetValue("avatar_selected", currentAvatar) ;
         Message.Send(MsgType.CHANGE_AVATAR, MsgSubType.AvatarGirl);
     }
 
     public void OnBoyAvatarSelected()
     {
         currentAvatar = 1;
-        HPrefs.SetValue("avatar_selected", currentAvatar);
+        PrefsManager.SetValue("avatar_selected", currentAvatar);
         Message.Send(MsgType.CHANGE_AVATAR, MsgSubType.AvatarBoy);
     }
 

@@ -17,6 +17,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Test : MonoBehaviour
 {
+    public string serverUrl = "http://203.0.113.10:8989/";//表格服务器地址
     private List<Cropprices> Cropprices1 = new List<Cropprices>();
 
     /// <summary>
@@ -231,11 +232,11 @@ public class Test : MonoBehaviour
     /// </summary>
     public IEnumerator DownLoadText()
     {
-        string url = "http://203.0.113.10:8989/csv/成熟时间.csv";
+        string url = serverUrl + "csv/成熟时间.csv";
         UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
         LoadCSvData(request.downloadHandler.text);
-        url = "http://203.0.113.10:8989/csv/作物售价.csv";
+        url = serverUrl + "csv/作物售价.csv";
         request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
         LoadCSvDataQ(request.downloadHandler.text);

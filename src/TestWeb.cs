@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using TakeSDKsthingJAVA;
 using ThirdInnerSdk;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -46,6 +45,7 @@ public class TestWeb : MonoBehaviour
     public static int YANGField;//8 str=Sheep
     public static int YVField;//9 str=Fish
 
+    public string serverUrl = "http://203.0.113.10:8988/";//游戏服务器地址
     private string OpenID;
 
     public void Awake()
@@ -129,7 +129,7 @@ public class TestWeb : MonoBehaviour
     // 更新土地状态
     IEnumerator PostField(int productId, int status)
     {
-        var url ="http://203.0.113.10:8988/"+ "api/game_farmland";
+        var url =serverUrl+ "api/game_farmland";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -159,7 +159,7 @@ public class TestWeb : MonoBehaviour
     //GET请求土地状态
     IEnumerator GetField()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_farmland?";
+        var url = serverUrl + "api/game_farmland?";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -257,7 +257,7 @@ public class TestWeb : MonoBehaviour
     //GET请求肥料
     IEnumerator GetManure()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_fertilizer?";
+        var url = serverUrl + "api/game_fertilizer?";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -282,7 +282,7 @@ public class TestWeb : MonoBehaviour
     //POST提交肥料数量
     IEnumerator PostManure(int i)
     {
-        var url ="http://203.0.113.10:8988/"+ "api/game_fertilizer";
+        var url =serverUrl+ "api/game_fertilizer";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -312,7 +312,7 @@ public class TestWeb : MonoBehaviour
     // 获取金币
     IEnumerator GetGold()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_money?";
+        var url = serverUrl + "api/game_money?";
         var openid = OpenID;
         Debug.Log("获取金币openid:" + openid);
         var time = GetTime();
@@ -341,7 +341,7 @@ public class TestWeb : MonoBehaviour
     //更改金币
     IEnumerator PostGold(int i)
     {
-        var url ="http://203.0.113.10:8988/"+ "api/game_money";
+        var url =serverUrl+ "api/game_money";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -372,7 +372,7 @@ public class TestWeb : MonoBehaviour
     //GET连续登陆天数
     IEnumerator GetDays()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_signin?";
+        var url = serverUrl + "api/game_signin?";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -401,7 +401,7 @@ public class TestWeb : MonoBehaviour
     //POST连续登陆天数
     IEnumerator PostDays(int A)
     {
-        var url ="http://203.0.113.10:8988/"+ "api/game_signin";
+        var url =serverUrl+ "api/game_signin";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -430,7 +430,7 @@ public class TestWeb : MonoBehaviour
     // 上传玩家仓库
     IEnumerator PostplayerProduct(int productId, int quantity)
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_playerProduct";
+        var url = serverUrl + "api/game_playerProduct";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -459,7 +459,7 @@ public class TestWeb : MonoBehaviour
     //获取玩家库存
     IEnumerator GetplayerProduct()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_playerProduct?";
+        var url = serverUrl + "api/game_playerProduct?";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -495,7 +495,7 @@ public class TestWeb : MonoBehaviour
     //  上传动物数量
     IEnumerator PostplayerProduct1(int productId, int quantity)
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_playerProduct";
+        var url = serverUrl + "api/game_playerProduct";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -523,7 +523,7 @@ public class TestWeb : MonoBehaviour
     // 获取动物数量
     IEnumerator GetplayerProduct1()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_playerProduct?";
+        var url = serverUrl + "api/game_playerProduct?";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -559,7 +559,7 @@ public class TestWeb : MonoBehaviour
 
     IEnumerator LoginWait()
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_player";
+        var url = serverUrl + "api/game_player";
         var openid = OpenID;
         Debug.Log("登录后的openid:" + openid);
         var time = GetTime();
@@ -588,7 +588,7 @@ public class TestWeb : MonoBehaviour
     }
     IEnumerator Postscarecrow(int quantity)
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_scarecrow";
+        var url = serverUrl + "api/game_scarecrow";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
@@ -614,7 +614,7 @@ public class TestWeb : MonoBehaviour
     }
     IEnumerator Getscarecrow()//获取稻草人
     {
-        var url = "http://203.0.113.10:8988/" + "api/game_scarecrow?";
+        var url = serverUrl + "api/game_scarecrow?";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);

@@ -27,7 +27,7 @@ public class UGUINativeAdRoot : MonoBehaviour
         var canvas = GetComponent<Canvas>();
         // Renders through the UI camera with a very high sorting order and override sorting, so
         // native ads draw above the other ForwardUI canvases.
-        canvas.worldCamera = Singleton<UIManager>.Instance.GetUICamera();
+        canvas.worldCamera = UIManager.GetSingleton().GetUICamera();
         canvas.renderMode = RenderMode.ScreenSpaceCamera;
         canvas.sortingLayerName = "ForwardUI";
         canvas.sortingOrder = 30000;

@@ -49,6 +49,7 @@ namespace ThirdInnerSdk
                 return ;
             }
             isInited = true;
+            ThirdEvent.inst.AddListener(ThirdSdk.THIRD_EVENT_TYPE.USER_START, OnUserStart);
         }
         private void OnUserStart(object obj)
         {

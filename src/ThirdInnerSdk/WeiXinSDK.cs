@@ -27,23 +27,23 @@ namespace ThirdInnerSdk
         
         public bool Init()
         {
-            LogUtils.Log("WeiXinSDK inited");
+            GameUtil.Log("WeiXinSDK inited");
             
             androidHelper
-                .Call("Init", DeviceUtils.androidContext, ADDefine.Instance().WX_APP_ID, ADDefine.Instance().WX_APP_SECRET);
+                .Call("Init", DeviceUtil.androidContext, ADDefine.Instance().WX_APP_ID, ADDefine.Instance().WX_APP_SECRET);
 
             var wxTokenStr = PlayerPrefs.GetString(KEY_WX_TOKEN, "");
             var wxUserStr = PlayerPrefs.GetString(KEY_WX_USER, "");
             var wxTokenTime = PlayerPrefs.GetInt(KEY_WX_TOKEN_TIME, 0);
-            if (!string.IsNullOrEmpty(wxUserStr) && JsonUtils.IsJson(wxUserStr))
+            if (!string.IsNullOrEmpty(wxUserStr) && JsonSplit.IsJson(wxUserStr))
             {
                 wxUser = JsonMapper.ToObject<WXUser>(wxUserStr);
             }
-            if (!string.IsNullOrEmpty(wxTokenStr) && JsonUtils.IsJson(wxTokenStr))
+            if (!string.IsNullOrEmpty(wxTokenStr) && JsonSplit.IsJson(wxTokenStr))
             {
                 wxToken = JsonMapper.ToObject<WXToken>(wxTokenStr);
                 Debug.Log("有token");
-                if (wxToken != null && TimeUtils.CurrentSeconds - wxTokenTime > wxToken.expires_in)
+                if (wxToken != null && GameUtil.Time.GetTimeStampByUtcNow() - wxTokenTime > wxToken.expires_in)
                 {
                     wxToken = null;
                     PlayerPrefs.DeleteKey(KEY_WX_TOKEN_TIME);
@@ -91,10 +91,10 @@ namespace ThirdInnerSdk
             {
                 Log("Login", "IsWxInstalled");
                 isRequestingCode = true;
-                Log("Login", "androidHelper Call Login " + DeviceUtils.androidContext);
+                Log("Login", "androidHelper Call Login " + DeviceUtil.androidContext);
 
-                androidHelper.Call("Login", DeviceUtils.androidContext);
-                Log("Login", "androidHelper End Call Login " + DeviceUtils.androidContext);
+                androidHelper.Call("Login", DeviceUtil.androidContext);
+                Log("Login", "androidHelper End Call Login " + DeviceUtil.androidContext);
             }
             else
             {
@@ -123,7 +123,7 @@ namespace ThirdInnerSdk
 
                 if (isSuccess)
                 {
-                    LogUtils.Log("onResponse received");
+                    GameUtil.Log("onResponse received");
                     if (!CheckHasError(result))
                     {
                         Log("WaitGetInfo ", "if (!CheckHasError(result))");
@@ -168,7 +168,7 @@ namespace ThirdInnerSdk
             {
                 if (isSuccess)
                 {
-                    LogUtils.Log("onResponse: " + result);
+                    GameUtil.Log("onResponse: " + result);
                     if (!CheckHasError(result))
                     {
                         wxUser = JsonMapper.ToObject<WXUser>(result);
@@ -202,12 +202,12 @@ namespace ThirdInnerSdk
 
         private static void PrintError(ErrorInfo error)
         {
-            LogUtil.Log(string.Format("Error:[{0}]{1}", error.errcode, error.errmsg));
+            GameUtil.Log(string.Format("Error:[{0}]{1}", error.errcode, error.errmsg));
         }
         private static void SaveToken(string tokenJson)
         {
             PlayerPrefs.SetString(KEY_WX_TOKEN, tokenJson);
-            PlayerPrefs.SetInt(KEY_WX_TOKEN_TIME, (int)TimeUtils.CurrentSeconds);
+            PlayerPrefs.SetInt(KEY_WX_TOKEN_TIME, (int)GameUtil.Time.GetTimeStampByUtcNow());
         }
         
         private static void SaveUser(string userJson)
@@ -241,7 +241,7 @@ namespace ThirdInnerSdk
             if (wxToken != null)
                 return wxToken.openid;
             else
-                return TimeUtils.CurrentSeconds.ToString();
+                return GameUtil.Time.GetTimeStampByUtcNow().ToString();
             
         }
         public string GetNickName()
@@ -249,7 +249,7 @@ namespace ThirdInnerSdk
             if (wxUser != null)
                 return WXUser.nickname;
             else
-                return DeviceUtils.GetDeviceIdfa();
+                return GameUtil.GetDeviceIdfa();
         }
 
         public class WXToken
@@ -291,10 +291,6 @@ namespace ThirdInnerSdk
         {
             public int errcode;
             public string errmsg;
-        }
-        public enum MsgType
-        {
-            GET_INFO
         }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Holds one instance per T. It is found in the scene or created on first access, and kept across
 /// scene loads.
 /// </summary>
-public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
+public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     protected static bool isQuit = false;
     private static T instance = null;
@@ -15,7 +15,7 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            if (MonoSingleton<T>.instance == null)
+            if (MonoBehaviourSingleton<T>.instance == null)
             {
                 // During shutdown this returns null rather than spawning a new object.
                 if (isQuit)
@@ -24,17 +24,17 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
                 }
                 lock (s_lock_instance)
                 {
-                    MonoSingleton<T>.instance = GameObject.FindObjectOfType<T>();
-                    if (null == MonoSingleton<T>.instance)
+                    MonoBehaviourSingleton<T>.instance = GameObject.FindObjectOfType<T>();
+                    if (null == MonoBehaviourSingleton<T>.instance)
                     {
                         var endpass = new GameObject();
                         endpass.name = typeof(T).Name;
-                        MonoSingleton<T>.instance = endpass.AddComponent<T>();
+                        MonoBehaviourSingleton<T>.instance = endpass.AddComponent<T>();
                         endpass.GetOrAddComponent<DontDestroyOnLoad>();
                     }
                 }
             }
-            return MonoSingleton<T>.instance;
+            return MonoBehaviourSingleton<T>.instance;
         }
     }
 
@@ -46,12 +46,12 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
         }
         // The first Awake claims the slot. A later copy destroys its whole GameObject and skips
         // onAwake.
-        if (null == MonoSingleton<T>.instance)
+        if (null == MonoBehaviourSingleton<T>.instance)
         {
             gameObject.GetOrAddComponent<DontDestroyOnLoad>();
             instance = this as T;
         }
-        else if (MonoSingleton<T>.instance != this)
+        else if (MonoBehaviourSingleton<T>.instance != this)
         {
             GameObject.Destroy(gameObject);
             return;

@@ -1,0 +1,351 @@
+using System;
+using System.Net;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Sheep pen, built like the crop plots: the ripening moment is kept as epoch seconds in
+/// PlayerPrefs "Sheep_time", the grow time in "YangTime"; field 8, products 8 and 17.
+/// </summary>
+public class Sheep : MonoBehaviour
+{
+    //倒计时文本
+    public Text countDownText;
+    //总共需要成长的时间
+    private int growTime = 3600;
+    //加速一次需要加速的时间
+    private int speedupTime = 600;
+    //剩余的倒计时时间
+    public int countdownStart = 0;
+    //计算差
+    public int sliderNumber;
+    public Slider slider;
+    //用来判断生长时间是否发生了变化，如果发生了变化则修改Slider的最大值
+    int A;
+    void Start()
+    {
+        //获取成长速度
+        if (PlayerPrefs.GetInt("YangTime") == 0)
+        {
+            growTime = 60;
+        }
+        else
+        {
+            growTime = PlayerPrefs.GetInt("YangTime");
+        }
+
+        slider.maxValue = growTime;
+        Debug.Log("加载");
+        if (PlayerPrefs.HasKey("Sheep_time"))
+        {
+            //获取以前设定的结束时间
+            long endtimeld = long.Parse(PlayerPrefs.GetString("Sheep_time"));
+            //获取当前网络时间
+            long nowTimeld = GetNetDateTime();
+            Debug.Log("读取成熟网络时间：" + endtimeld);
+            Debug.Log("获取当前网络时间：" + nowTimeld);
+            if (nowTimeld >= endtimeld)
+            {
+                OnComplete();
+            }
+            else
+            {
+                GameObject.Find("脚本载体").GetComponent<sow>().ISSheepManure(1);
+                Debug.Log("没成熟---------------------");
+                countdownStart = (int)(endtimeld - nowTimeld);
+                Debug.Log("countdownStart=" + countdownStart);
+                StartCountDown();
+            }
+        }
+    }
+    void Update()
+    {
+        if (A != PlayerPrefs.GetInt("YangTime"))
+        {
+            A = PlayerPrefs.GetInt("YangTime");
+            growTime = PlayerPrefs.GetInt("YangTime");
+
+            slider.maxValue = growTime;
+        }
+        sliderNumber = growTime - countdownStart;
+        //给Slider赋值
+        slider.value = sliderNumber;
+
+    }
+
+    //免费开始养羊
+    public void FreeStartShengChan()
+    {
+        GetComponent<GGGGG>().MianFeiShengChanYang();
+
+        DailyTask.m_instance.EverydayNum[1] += 1;
+        DailyTask.m_instance.Everydaysliders[1].value = DailyTask.m_instance.EverydayNum[1];
+        PlayerPrefs.SetInt("EverydayNum[" + 1 + "]", DailyTask.m_instance.EverydayNum[1]);
+        if (countdownStart > 0)
+        {
+            return;
+        }
+        countdownStart = growTime;
+        StartCountDown();
+        //获取成熟的网络时间
+        long endtimeld = GetNetDateTime() + growTime;
+        Debug.Log("保存成熟时间：" + endtimeld);
+        //将成熟的时间保存到本地
+        PlayerPrefs.SetString("Sheep_time", endtimeld + "");
+        GameObject.Find("脚本载体").GetComponent<sow>().SheepProduction();
+        GameObject.Find("脚本载体").GetComponent<sow>().YangBtn();
+        GameObject.Find("脚本载体").GetComponent<DailyTask>().BoZhongJiaYi();
+    }
+    //开始养羊
+    public void StartShengChan()
+    {
+        if (TestWeb.money >= 210)
+        {
+            if (countdownStart > 0)
+            {
+                return;
+            }
+            countdownStart = growTime;
+            StartCountDown();
+            //获取成熟的网络时间
+            long endtimeld = GetNetDateTime() + growTime;
+            Debug.Log("保存成熟时间：" + endtimeld);
+            //将成熟的时间保存到本地
+            PlayerPrefs.SetString("Sheep_time", endtimeld + "");
+            GameObject.Find("脚本载体").GetComponent<sow>().SheepProduction();
+            GameObject.Find("脚本载体").GetComponent<sow>().YangBtn();
+            GameObject.Find("脚本载体").GetComponent<DailyTask>().BoZhongJiaYi();
+            GetComponent<TestWeb>().MoneyUpdate(-210);
+            AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
+        }
+        else
+        {
+            GetComponent<Jump>().MoneyInsufficientStart();
+        }
+    }
+    //加速生长
+    public void speedShengChan()
+    {
+        //判断游戏里面是否有记录结束时间
+        if (PlayerPrefs.HasKey("Sheep_time"))
+        {
+            //获取以前设定的结束时间
+            long endtimeld = long.Parse(PlayerPrefs.GetString("Sheep_time"));
+            Debug.Log("读取完成时间：" + endtimeld);
+            //进行计算，加速缩短10分钟
+            endtimeld -= speedupTime;
+            countdownStart -= speedupTime;
+            if (countdownStart <= 0)
+            {
+                OnComplete();
+                return;
+            }
+            GameObject.Find("脚本载体").GetComponent<sow>().YangBtn();
+            Debug.Log("没成熟---------------------");
+            //将计算过的时间保存到本地
+            PlayerPrefs.SetString("Sheep_time", endtimeld + "");
+            //重新开启倒计时
+            StopCountDown();
+            StartCountDown();
+        }
+    }
+
+    //加速生长
+    public void speedShengChan1()
+    {
+        AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
+        //判断游戏里面是否有记录结束时间
+        if (PlayerPrefs.HasKey("Sheep_time"))
+        {
+            //判断是否有肥料
+            if (GameObject.Find("脚本载体").GetComponent<Manure>().NoManureAdd())
+            {
+                return;
+            }
+            Debug.Log("肥料使用成功");
+            GetComponent<TestWeb>().ManureUpdate(-1);
+            //获取以前设定的结束时间
+            long endtimeld = long.Parse(PlayerPrefs.GetString("Sheep_time"));
+            Debug.Log("读取完成时间：" + endtimeld);
+            //进行计算，加速缩短10分钟
+            endtimeld -= speedupTime;
+            countdownStart -= speedupTime;
+            if (countdownStart <= 0)
+            {
+                OnComplete();
+                return;
+            }
+            GameObject.Find("脚本载体").GetComponent<sow>().YangBtn();
+            Debug.Log("没成熟---------------------");
+            //将计算过的时间保存到本地
+            PlayerPrefs.SetString("Sheep_time", endtimeld + "");
+            //重新开启倒计时
+            StopCountDown();
+            StartCountDown();
+        }
+    }
+
+    //收获后下次初始化
+    public void ChuShiHua()
+    {
+        AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
+        StopCountDown();
+        countDownText.text = "";
+        countdownStart = 0;
+        GameObject.Find("脚本载体").GetComponent<sow>().SheepBtn();
+        // 更改数据库农田数据
+        // 农田id：8羊；空置2；生长3；成熟4；
+        GetComponent<TestWeb>().UpDatePostField(8, 2);
+        GetComponent<TestWeb>().MoneyUpdate(378);
+        // 收获羊动画
+        GetComponent<MoneyAnimation>().Money();
+        AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_goleClip);
+        // 玩家数据库羊数量+1
+        TestWeb.Yangnum++;
+        GetComponent<TestWeb>().PlayerProductUpdate(8, TestWeb.Yangnum);
+        TestWeb.Yangnum1++;
+        GetComponent<TestWeb>().PlayerProductUpdate1(17, TestWeb.Yangnum1);
+        GetComponent<Warehouse>().Geng();
+        GetComponent<Test>().GEngTime();
+        StopCountDown();
+        GameObject.Find("脚本载体").GetComponent<DailyTask>().ShouHuoJiaYi();
+        TalkingDataPlugin.TrackEvent("羊收获");
+    }
+
+    // 倒计时完成时 更改数据库农田数据完成
+    void OnComplete()
+    {
+        Debug.Log("成熟---------------------");
+        GameObject.Find("脚本载体").GetComponent<sow>().ISSheepManure(0);
+        countDownText.text = "";
+        //将结束时间移除
+        PlayerPrefs.DeleteKey("Sheep_time");
+        GameObject.Find("脚本载体").GetComponent<sow>().SheepMature();
+        // 更改数据库农田数据
+        GetComponent<TestWeb>().UpDatePostField(8, 4);
+        StopCountDown();
+    }
+
+    //开始倒计时协程
+    void StartCountDown()
+    {
+        StartCoroutine("CountDown");
+        GameObject.Find("脚本载体").GetComponent<sow>().ISSheepManure(1);
+    }
+    //关闭倒计时
+    void StopCountDown()
+    {
+        StopCoroutine("CountDown");
+    }
+    /// <summary>
+    /// 倒计时
+    /// </summary>
+    /// <returns></returns>
+    IEnumerator CountDown()
+    {
+        while (countdownStart > 0)
+        {
+            //等待1秒后修改时间
+            yield return new WaitForSeconds(1);
+
+            countdownStart--;
+            //转换成时分秒格式显示
+            countDownText.text = SecondToMS(countdownStart);
+            if (countdownStart == 0)
+            {
+                OnComplete();
+            }
+        }
+    }
+    //获取网络时间
+    /// <summary>
+    /// 获取标准时间
+    /// </summary>
+    /// <returns></returns>
+    public long GetNetDateTime()
+    {
+        WebRequest request = null;
+        WebResponse response = null;
+        WebHeaderCollection headerCollection = null;
+        DateTime dt = DateTime.MinValue;
+
+        try
+        {
+            request = WebRequest.Create("https://m.baidu.com");
+            request.Credentials = CredentialCache.DefaultCredentials;
+            response = request.GetResponse();
+            headerCollection = response.Headers;
+
+            foreach (var h in headerCollection.AllKeys)
+            {
+                if (h == "Date")
+                {
+                    dt = Convert.ToDateTime(headerCollection[h]);
+                    Debug.Log("获取网络时间:" + dt);
+                }
+            }
+        }
+        catch (Exception)
+        {
+
+            Debug.LogError("获取网络时间错误");
+            dt = System.DateTime.Now;
+        }
+        finally
+        {
+            if (request != null) { request.Abort(); }
+            if (response != null) { response.Close(); }
+            if (headerCollection != null) { headerCollection.Clear(); }
+        }
+        return DateToTime(DateToDateTime(dt.ToString("yyyy-MM-dd HH:mm:ss")));
+    }
+    /// <summary>
+    /// 创建1970年到现在的秒数
+    /// </summary>
+    /// <param name="dateTime"></param>
+    /// <returns></returns>
+    private long DateToTime(DateTime dateTime)
+    {
+
+        TimeSpan ms = dateTime - new DateTime(1970, 1, 1, 0, 0, 0);
+        Debug.Log(Convert.ToInt64(ms.TotalSeconds));
+        return Convert.ToInt64(ms.TotalSeconds);
+    }
+
+    /// <summary>
+    /// 创建一个时间DateTime
+    /// </summary>
+    /// <param name="dateTime"></param>
+    /// <returns></returns>
+    private DateTime DateToDateTime(string dateTime)
+    {
+        dateTime = dateTime.Replace("-", "|");
+        dateTime = dateTime.Replace(" ", "|");
+        dateTime = dateTime.Replace(":", "|");
+        string[] a = dateTime.Split('|');
+
+        int year = int.Parse(a[0]);
+        int month = int.Parse(a[1]);
+        int day = int.Parse(a[2]);
+        int hour = int.Parse(a[3]);
+        int minute = int.Parse(a[4]);
+        int second = int.Parse(a[5]);
+        return new DateTime(year, month, day, hour, minute, second);
+    }
+    //将秒数转换成时分秒
+    private string SecondToMS(int second)
+    {
+        int hour = second / (60 * 60);
+        second = second - hour * 60 * 60;
+        int minute = second / 60;
+        second = second - minute * 60;
+        int otherSecond = second % 60;
+        if (otherSecond < 10)
+        {
+            return hour + ":" + minute + ":0" + otherSecond;
+        }
+        return hour + ":" + minute + ":" + otherSecond;
+    }
+}
