@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Program
@@ -91,8 +92,8 @@ public static class Program
         {
             if (c is Text t) sb.Append(" text=\"" + t.text + "\"");
             if (c is Slider s) sb.Append(" slider=" + s.value + "/" + s.maxValue);
-            if (c is Image i && i.sprite) sb.Append(" sprite=" + i.sprite.name);
-            if (c is RawImage r && r.texture) sb.Append(" texture=" + r.texture.name);
+            if (c is Image i && i.sprite != null) sb.Append(" sprite=" + i.sprite.name);
+            if (c is RawImage r && r.texture != null) sb.Append(" texture=" + r.texture.name);
             if (c is Button b) sb.Append(" button=" + (b.enabled ? "enabled" : "disabled"));
             if (c is Toggle g) sb.Append(" toggle=" + g.isOn);
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -30,8 +31,29 @@ public static class Scenes
 
     public static void Register()
     {
-        SceneManager.AddScene(LocalGlobalSetting.SCENE_LAUNCHER, () => Fill(Build("GameLauncher", typeof(GameLauncher))));
+        SceneManager.AddScene(LocalGlobalSetting.SCENE_LAUNCHER, () => Fill(Build("GameLauncher", typeof(GameLauncher), typeof(LaunchView))));
         SceneManager.AddScene(LocalGlobalSetting.SCENE_HOME, Farm);
+        EngineHost.BeginLoad();
+        Prefab(UI.UIType.TipView.Path, typeof(TipView), typeof(Animator)).GetComponent<TipView>().contextTxt.gameObject.AddComponent<ContentSizeFitter>();
+        Prefab(UI.UIType.PauseView.Path, typeof(PauseView), typeof(Animator));
+        Prefab(UI.UIType.SettingView.Path, typeof(SettingView), typeof(Animator));
+        Prefab(UI.UIType.SceneLoadingView.Path, typeof(SceneLoadingView));
+        Prefab(UI.UIType.DialogView.Path, typeof(DialogView));
+        var nativeAd = Build("NativeAd", typeof(UGUINativeAdRoot), typeof(Canvas), typeof(CanvasScaler));
+        var card = Build("NativeAd.LevelComplete", typeof(UGUINativeAdUI));
+        card.transform.parent = nativeAd.transform;
+        card.GetComponent<UGUINativeAdUI>().nativeAdType = NativeAdType.LevelComplete;
+        Fill(nativeAd);
+        Resources.Register("Prefabs/NativeAd", nativeAd);
+        EngineHost.EndLoad();
+    }
+
+    static GameObject Prefab(string path, params Type[] scripts)
+    {
+        var go = Build(path.Substring(path.LastIndexOf('/') + 1), scripts);
+        Fill(go);
+        Resources.Register(path, go);
+        return go;
     }
 
     static void Farm()

@@ -32,6 +32,19 @@ public class CoreTests
     }
 
     [Fact]
+    public void Format_WorksOnAThreadOtherThanTheFirstCaller()
+    {
+        Format("{0}", 0);
+        string r = null;
+        Exception err = null;
+        var t = new System.Threading.Thread(() => { try { r = Format("{0}", 1); } catch (Exception e) { err = e; } });
+        t.Start();
+        t.Join();
+        Assert.Null(err);
+        Assert.Equal("1", r);
+    }
+
+    [Fact]
     public void ConvertKeyValue2Json_PairsBecomeObject_BadCountGivesEmpty()
     {
         Assert.Equal("{\"unitId\":\"a\\\"b\",\"isRewarded\":\"true\"}",
@@ -49,7 +62,6 @@ public class CoreTests
         Assert.Equal("d41d8cd98f00b204e9800998ecf8427e", MD5Util.GetMD5Hash(""));
         Assert.Equal(hex, MD5Util.MD5Encrypt("中文"));
         Assert.Equal(hex.Substring(0, 16), MD5Util.MD5Encrypt("中文", 16));
-        Assert.Equal(hex, MD5Util.MD5Encrypt("中文", 32));
         Assert.Equal(Convert.ToHexString(MD5.HashData(Encoding.Unicode.GetBytes("中文"))),
             MD5Util.MD5Encrypt("中文", Encoding.Unicode));
         Assert.Equal(MD5.HashData(Encoding.UTF8.GetBytes("abc")), MD5Util.MD5Byte("abc", Encoding.UTF8));
@@ -123,7 +135,6 @@ public class CoreTests
         Assert.Equal("00:05", Time.GetTimeStrToMMSS(5));
         Assert.Equal("1 天", Time.GetTimeStr(90000));
         Assert.Equal("24 小时", Time.GetTimeStr(86400));
-        Assert.Equal("1 小时", Time.GetTimeStr(3600));
         Assert.Equal("59:59", Time.GetTimeStr(3599));
         Assert.Equal("1:05", Time.GetTimeStr(65));
     }

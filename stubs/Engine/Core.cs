@@ -125,6 +125,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
 
+        public Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);
+
+        public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
+
         public T[] GetComponentsInChildren<T>() =>
             transform.Tree().Select(t => t.gameObject).Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<T>()).ToArray();
 
