@@ -236,6 +236,7 @@ public class Test : MonoBehaviour
         UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
         LoadCSvData(request.downloadHandler.text);
+        GEngTime();
         url = serverUrl + "csv/作物售价.csv";
         request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();

@@ -11,7 +11,7 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public byte[] data { get; private set; }
-        public string text => data == null ? null : Encoding.UTF8.GetString(data);
+        public string text => data == null ? "" : Encoding.UTF8.GetString(data);
         internal virtual void Receive(byte[] bytes) => data = bytes;
     }
 

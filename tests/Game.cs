@@ -1,0 +1,67 @@
+// Test helper: a fresh engine, prefs file and server stand-in per test, the start's scenes, its typed lines, and the log.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Game
+{
+    static GameServer.Server server;
+    static readonly StringWriter log = new StringWriter();
+    public static string Url;
+
+    public static string Log => log.ToString();
+
+    public static void Start(string scene = "SampleScene", bool keepPrefs = false, bool withServer = true)
+    {
+        EngineHost.Reset();
+        Console.SetOut(log);
+        log.GetStringBuilder().Clear();
+        if (!keepPrefs)
+            PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        if (!keepPrefs || server == null)
+        {
+            server?.Stop();
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            server = new GameServer.Server(port);
+            if (withServer)
+                server.Start();
+            Url = "http://127.0.0.1:" + port + "/";
+        }
+        Scenes.ServerUrl = Url;
+        Scenes.Register();
+        SceneManager.LoadScene(scene);
+        EngineHost.Frame(0.02f);
+    }
+
+    public static void Login() => Run("press LoginWin.WeChatBtn", "wait 0.5");
+
+    public static void Run(params string[] lines)
+    {
+        foreach (var l in lines)
+            Program.Command(l);
+    }
+
+    public static GameObject Find(string name) => Program.Find(name);
+
+    public static T Get<T>() where T : Component => Find("脚本载体").GetComponent<T>();
+
+    // What the server stand-in holds now, asked the way the game asks it.
+    public static string Server(string api, string query = "")
+    {
+        using var http = new HttpClient();
+        return http.GetStringAsync(Url + "api/" + api + "?openid=" + query).Result;
+    }
+
+    public static void Post(string api, string form)
+    {
+        using var http = new HttpClient();
+        http.PostAsync(Url + "api/" + api, new StringContent("openid=&" + form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.EnsureSuccessStatusCode();
+    }
+}
