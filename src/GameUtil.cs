@@ -571,8 +571,8 @@ public static class GameUtil
 
     #region c#字符串格式化,降低在堆上分配内存导致的GC
 
-    // 正常这里应该封装一个 线程安全的存储池， 并把这堆方法放在这里面
-    [ThreadStatic] private static StringBuilder s_CachedStringBuilder = new StringBuilder(1024);
+    [ThreadStatic] private static StringBuilder s_ThreadStringBuilder;
+    private static StringBuilder s_CachedStringBuilder => s_ThreadStringBuilder ?? (s_ThreadStringBuilder = new StringBuilder(1024));
 
     public static string Format(string format, object arg0)
     {
