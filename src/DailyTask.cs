@@ -298,12 +298,13 @@ public class DailyTask : MonoBehaviour
     /// </summary>
     public void LingQuGuanKanShiPinJiangLi()
     {
-        // The video reward (100 coins) and the chest reward both check counter 1. Claiming either
-        // one sets only its own flag.
+        // The video reward (100 coins) and the chest reward both check counter 1. Claiming the
+        // video reward also sets the chest flag, which decides the shared button's look.
         if (EverydayNum[1] >= Everydaysliders[1].maxValue)
         {
             buttons[1].image.sprite = sprite3;
             PlayerPrefs.SetInt("LQGKSPBtn", 1);
+            PlayerPrefs.SetInt("BaoXiangBtn", 1);
             GetComponent<TestWeb>().MoneyUpdate(100);
 
             GetComponent<MoneyAnimation>().Money();

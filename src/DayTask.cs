@@ -168,9 +168,7 @@ public class DayTask : MonoBehaviour
         //--------------------天数差值大于等于1
         else if (differenceDay >= 1)
         {
-            // This branch clears EverydayNum[0..4] only, while the year and month branches also
-            // clear index 5.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i <= 5; i++)
             {
                 DailyTask.m_instance.EverydayNum[i] = 0;
                 PlayerPrefs.SetInt("EverydayNum[" + i + "]", DailyTask.m_instance.EverydayNum[i]);
