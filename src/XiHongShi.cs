@@ -157,9 +157,7 @@ public class XiHongShi : MonoBehaviour
 
 
 
-            // With 600 seconds left, the countdown lands on exactly 0 and takes the else branch;
-            // the coroutine then exits without OnComplete.
-            if (countdownStart < 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于零判断为成熟
             {
                 OnComplete();
             }
@@ -208,7 +206,7 @@ public class XiHongShi : MonoBehaviour
             saveTime -= speedupTime;//保存时间-加速时间
             countdownStart -= speedupTime;//倒计时-加速时间
 
-            if (countdownStart < 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于零判断为成熟
             {
                 OnComplete();
             }
