@@ -173,9 +173,7 @@ public class NanGua : MonoBehaviour
             countdownStart -= speedupTime;//倒计时-加速时间
 
 
-            // A countdown of exactly 0 takes the else branch and restarts the coroutine, which
-            // exits at once without calling OnComplete.
-            if (countdownStart < 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于等于零判断为成熟
             {
                 OnComplete();
             }
@@ -230,7 +228,7 @@ public class NanGua : MonoBehaviour
             countdownStart -= speedupTime;//倒计时-加速时间
 
 
-            if (countdownStart < 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于等于零判断为成熟
             {
                 OnComplete();
             }

@@ -157,9 +157,7 @@ public class QieZi : MonoBehaviour
 
 
 
-            // A result of exactly 0 restarts the coroutine, which ends immediately without
-            // completing the crop.
-            if (countdownStart < 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于等于零判断为成熟
             {
                 OnComplete();
             }
@@ -207,7 +205,7 @@ public class QieZi : MonoBehaviour
             saveTime -= speedupTime;//保存时间-加速时间
             countdownStart -= speedupTime;//倒计时-加速时间
 
-            if (countdownStart < 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于等于零判断为成熟
             {
                 OnComplete();
             }
