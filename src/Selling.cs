@@ -65,6 +65,7 @@ public class Selling : MonoBehaviour
     {
         // Runs every frame, so every label, sprite and fragment marker always reflects current
         // stock without any refresh call.
+        GetComponent<Warehouse>().Geng();
         Test();
     }
 
@@ -271,10 +272,6 @@ public class Selling : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Button handlers check and spend TestWeb counts, while the display reads Warehouse counts, so
-    /// the two can disagree about whether a click will do anything.
-    /// </summary>
     public void ButtonBaiCai()
     {
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
@@ -362,7 +359,7 @@ public class Selling : MonoBehaviour
         if (!PlayerPrefs.HasKey("qzi") && TestWeb.QZnum >= 5)
         {
             TestWeb.QZnum = TestWeb.QZnum - 5;
-            GetComponent<TestWeb>().PlayerProductUpdate(5, TestWeb.QZnum);
+            GetComponent<TestWeb>().PlayerProductUpdate(4, TestWeb.QZnum);
             tiXian.SetActive(true);
             PlayerPrefs.SetInt("qzi", 1);
         }
@@ -382,7 +379,7 @@ public class Selling : MonoBehaviour
         if (nanGua && TestWeb.NGnum >= 5)
         {
             TestWeb.NGnum = TestWeb.NGnum - 5;
-            GetComponent<TestWeb>().PlayerProductUpdate(4, TestWeb.NGnum);
+            GetComponent<TestWeb>().PlayerProductUpdate(5, TestWeb.NGnum);
             tiXian.SetActive(true);
         }
         else if (!nanGua && TestWeb.NGnum >= 5)
@@ -430,8 +427,7 @@ public class Selling : MonoBehaviour
         if (sheep && TestWeb.Yangnum >= 5)
         {
             TestWeb.Yangnum = TestWeb.Yangnum - 5;
-            // Sheep and fish both send product id 9.
-            GetComponent<TestWeb>().PlayerProductUpdate(9, TestWeb.Yangnum);
+            GetComponent<TestWeb>().PlayerProductUpdate(8, TestWeb.Yangnum);
             tiXian.SetActive(true);
         }
         else if (!sheep && TestWeb.Yangnum >= 5)
