@@ -18,7 +18,7 @@ public static class Scenes
         { "DailyTask.buttons", 5 }, { "Debris.suiPian", 42 }, { "Debris.tujiansuiPian", 42 },
         { "FirstGame.FirstPanel", 7 }, { "Lock.moneyBubbless", 8 }, { "Lock.lockBubbless", 8 },
         { "Lock.bubbless", 8 }, { "Manure.buttons", 5 }, { "Selling.suiPianImage", 9 },
-        { "sow.lockImage", 8 }, { "sow.bubbles", 8 },
+        { "sow.lockImage", 8 }, { "sow.bubbles", 8 }, { "SceneLoadingView.hintIcons", 3 },
     };
 
     static readonly Type[] FarmScripts =
@@ -69,6 +69,8 @@ public static class Scenes
         Resources.Register("Prefabs/Coin", coin);
         carrier.GetComponent<MoneyAnimation>().moneyAnimation = coin;
         Fill(carrier);
+        foreach (var f in typeof(sow).GetFields().Where(f => f.Name.EndsWith("Manure")))
+            ((GameObject)f.GetValue(carrier.GetComponent<sow>())).AddComponent<Button>();   // the fertilise buttons
         carrier.GetComponent<MoneyAnimation>().canvas.SetActive(true);
         carrier.GetComponent<TestWeb>().textMoney.gameObject.tag = "Money";
         carrier.GetComponent<TestWeb>().serverUrl = ServerUrl;
@@ -133,6 +135,13 @@ public static class Scenes
                     for (int i = 0; i < arr.Length && typeof(UnityEngine.Object).IsAssignableFrom(el); i++)
                         arr.SetValue(Placeholder(el, label + "[" + i + "]", c), i);
                     f.SetValue(c, arr);
+                }
+                else if (f.GetValue(c) == null && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    var list = (System.Collections.IList)Activator.CreateInstance(ft);
+                    for (int i = 0; i < (Sizes.TryGetValue(label, out int m) ? m : 0); i++)
+                        list.Add(Placeholder(ft.GetGenericArguments()[0], label + "[" + i + "]", c));
+                    f.SetValue(c, list);
                 }
                 else if (typeof(UnityEngine.Object).IsAssignableFrom(ft))
                     f.SetValue(c, Placeholder(ft, label, c));
