@@ -664,10 +664,8 @@ public class AdManager : SimpleSingleton<AdManager>
             {
                 SimpleSingleton<AdManager>.GetSingleton().uiCamera = UnityEngine.Camera.allCameras.ToList().Find(c => c.tag == "uiCamera");
             }
-            var scale = nativeUI.scale;
-
-            RectTransform root = nativeUI.root;
-            Vector2 rootSize = GameUtil.ScaleVector(root.rect.size, scale);
+            // The full-screen unit comes with no UI slot and loads without a size.
+            Vector2 rootSize = nativeUI ? GameUtil.ScaleVector(nativeUI.root.rect.size, nativeUI.scale) : Vector2.zero;
             GameUtil.Log("Mopub native load:"+key);
             SimpleSingleton<Common>.GetSingleton().Load(key, source);
             // Replaces any earlier callback, so with several pending native loads only the last

@@ -325,7 +325,7 @@ public class DefaultWrapper : IMopubWrapper
         // from OnInterstitialLoad sees true.
         isInterstitialLoaded = true;
         var jsonMsg = GameUtil.ConvertKeyValue2Json("unitId", key);
-        MopubWrapper.GetSingleton().OnInterstitialLoad(jsonMsg);
+        Loom.QueueOnMainThread(() => MopubWrapper.GetSingleton().OnInterstitialLoad(jsonMsg));
 
     }
 
@@ -345,14 +345,16 @@ public class DefaultWrapper : IMopubWrapper
 
     public void LoadNativeFull(string key)
     {
-
+        // There is no full-screen native ad here, so its load fails.
+        var jsonMsg = GameUtil.ConvertKeyValue2Json("unitId", key, "errorMsg", "no fill");
+        Loom.QueueOnMainThread(() => MopubWrapper.GetSingleton().onNativeFail(jsonMsg));
     }
 
     public void LoadRewardVideo(string key)
     {
         isRewardLoaded = true;
         var jsonMsg = GameUtil.ConvertKeyValue2Json("unitId", key);
-        MopubWrapper.GetSingleton().OnRewardAdLoad(jsonMsg);
+        Loom.QueueOnMainThread(() => MopubWrapper.GetSingleton().OnRewardAdLoad(jsonMsg));
 
     }
 
@@ -373,10 +375,8 @@ public class DefaultWrapper : IMopubWrapper
         var jsonMsg = GameUtil.ConvertKeyValue2Json("unitId", key, "adInfoStr", SimpleSingleton<LocalCfgManager>.GetSingleton().GetTestCfg);
         // Impression fires before close, matching the order the listeners expect from a real show.
         // Click is never simulated.
-        MopubWrapper.GetSingleton().OnInterstitialImpression(jsonMsg);
-        MopubWrapper.GetSingleton().OnInterstitialClose(jsonMsg);
-        // The loaded flag is cleared only after the close callback, so a listener that reloads
-        // from OnInterstitialClose gets its flag reset to false here.
+        Loom.QueueOnMainThread(() => MopubWrapper.GetSingleton().OnInterstitialImpression(jsonMsg));
+        Loom.QueueOnMainThread(() => MopubWrapper.GetSingleton().OnInterstitialClose(jsonMsg));
         isInterstitialLoaded = false;
 
     }

@@ -1,9 +1,11 @@
 // Test helper: a fresh engine, prefs file and server stand-in per test, the start's scenes, its typed lines, and the log.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -34,6 +36,14 @@ public static class Game
                 server.Start();
             Url = "http://127.0.0.1:" + port + "/";
         }
+        // The ad and config libraries keep plain static state past the engine's objects: start it afresh.
+        foreach (var t in typeof(AdManager).GetNestedTypes().Append(typeof(AdManager)).Append(typeof(NumberHelper)))
+            typeof(SimpleSingleton<>).MakeGenericType(t).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(ADDefine).GetField("_inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        NumberConfig.Init("");
+        AdTool.inst.lastShowSplashTime = AdTool.inst.lastShowIntTime = -int.MaxValue;
+        AdTool.inst.IsRewardUnlock = true;
+        TGameData.NextLevel = 0;
         Scenes.ServerUrl = Url;
         Scenes.Register();
         SceneManager.LoadScene(scene);

@@ -59,15 +59,10 @@ namespace ThirdInnerSdk
         /// <param name="param">事件参数</param>
         public void SendEvent(ThirdSdk.THIRD_EVENT_TYPE eventType, object param = null)
         {
-            // The enqueue runs on a pool thread, so the event appears after SendEvent returns, and
-            // calls made close together may be queued out of order.
-            Task.Run(() =>
+            lock (_executionQueue)
             {
-                lock (_executionQueue)
-                {
-                    this._executionQueue.Enqueue(new EventParam(eventType, param));
-                }
-            });
+                this._executionQueue.Enqueue(new EventParam(eventType, param));
+            }
         }
 
         /// <summary>

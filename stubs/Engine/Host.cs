@@ -148,7 +148,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var g in objects.ToList()) DestroyNow(g);
+            // An OnDestroy may make new objects (a singleton asked for again): those go too.
+            while (objects.Any(g => !g.destroyed)) foreach (var g in objects.ToList()) DestroyNow(g);
             objects.Clear(); destroyQueue.Clear(); starts.Clear(); routines.Clear(); invokes.Clear(); web.Clear();
             timers.Clear(); lock (loom) loom.Clear(); tweens.Clear(); assets.Clear(); scenes.Clear();
             hold = frameCount = 0;
