@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,7 +42,7 @@ public class Fish : MonoBehaviour
             //获取以前设定的结束时间
             long endtimeld = long.Parse(PlayerPrefs.GetString("Fish_time"));
             //获取当前网络时间
-            long nowTimeld = GetNetDateTime();
+            long nowTimeld = GetComponent<Baicai>().GetNetDateTime();
             Debug.Log("读取成熟网络时间：" + endtimeld);
             Debug.Log("获取当前网络时间：" + nowTimeld);
             if (nowTimeld >= endtimeld)
@@ -90,7 +89,7 @@ public class Fish : MonoBehaviour
         countdownStart = growTime;
         StartCountDown();
         //获取成熟的网络时间
-        long endtimeld = GetNetDateTime() + growTime;
+        long endtimeld = GetComponent<Baicai>().GetNetDateTime() + growTime;
         Debug.Log("保存成熟时间：" + endtimeld);
         //将成熟的时间保存到本地
         PlayerPrefs.SetString("Fish_time", endtimeld + "");
@@ -110,7 +109,7 @@ public class Fish : MonoBehaviour
             countdownStart = growTime;
             StartCountDown();
             //获取成熟的网络时间
-            long endtimeld = GetNetDateTime() + growTime;
+            long endtimeld = GetComponent<Baicai>().GetNetDateTime() + growTime;
             Debug.Log("保存成熟时间：" + endtimeld);
             //将成熟的时间保存到本地
             PlayerPrefs.SetString("Fish_time", endtimeld + "");
@@ -258,81 +257,6 @@ public class Fish : MonoBehaviour
                 OnComplete();
             }
         }
-    }
-    //获取网络时间
-    /// <summary>
-    /// 获取标准时间
-    /// </summary>
-    /// <returns></returns>
-    public long GetNetDateTime()
-    {
-        WebRequest request = null;
-        WebResponse response = null;
-        WebHeaderCollection headerCollection = null;
-        DateTime dt = DateTime.MinValue;
-
-        try
-        {
-            request = WebRequest.Create("https://m.baidu.com");
-            request.Credentials = CredentialCache.DefaultCredentials;
-            response = request.GetResponse();
-            headerCollection = response.Headers;
-
-            foreach (var h in headerCollection.AllKeys)
-            {
-                if (h == "Date")
-                {
-                    dt = Convert.ToDateTime(headerCollection[h]);
-                    Debug.Log("获取网络时间:" + dt);
-                }
-            }
-        }
-        catch (Exception)
-        {
-
-            Debug.LogError("获取网络时间错误");
-            dt = System.DateTime.Now;
-        }
-        finally
-        {
-            if (request != null) { request.Abort(); }
-            if (response != null) { response.Close(); }
-            if (headerCollection != null) { headerCollection.Clear(); }
-        }
-        return DateToTime(DateToDateTime(dt.ToString("yyyy-MM-dd HH:mm:ss")));
-    }
-    /// <summary>
-    /// 创建1970年到现在的秒数
-    /// </summary>
-    /// <param name="dateTime"></param>
-    /// <returns></returns>
-    private long DateToTime(DateTime dateTime)
-    {
-
-        TimeSpan ms = dateTime - new DateTime(1970, 1, 1, 0, 0, 0);
-        Debug.Log(Convert.ToInt64(ms.TotalSeconds));
-        return Convert.ToInt64(ms.TotalSeconds);
-    }
-
-    /// <summary>
-    /// 创建一个时间DateTime
-    /// </summary>
-    /// <param name="dateTime"></param>
-    /// <returns></returns>
-    private DateTime DateToDateTime(string dateTime)
-    {
-        dateTime = dateTime.Replace("-", "|");
-        dateTime = dateTime.Replace(" ", "|");
-        dateTime = dateTime.Replace(":", "|");
-        string[] a = dateTime.Split('|');
-
-        int year = int.Parse(a[0]);
-        int month = int.Parse(a[1]);
-        int day = int.Parse(a[2]);
-        int hour = int.Parse(a[3]);
-        int minute = int.Parse(a[4]);
-        int second = int.Parse(a[5]);
-        return new DateTime(year, month, day, hour, minute, second);
     }
     //将秒数转换成时分秒
     private string SecondToMS(int second)
