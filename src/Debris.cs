@@ -76,8 +76,8 @@ public class Debris : MonoBehaviour {
         SellingBtn();
     }
     /// <summary>
-    /// Only the count and set flags are deleted; the rad keys stay stored, but Start reads no
-    /// further than num, so old draws are ignored.
+    /// The count, set flags, drawn list and shown collection are cleared; the rad keys stay stored,
+    /// but draws count again from rad1, so old draws are ignored.
     /// </summary>
     public void NewDayReset()
     {
@@ -85,6 +85,12 @@ public class Debris : MonoBehaviour {
         PlayerPrefs.DeleteKey("bcsp");
         PlayerPrefs.DeleteKey("hlbsp");
         PlayerPrefs.DeleteKey("xhssp");
+        num = 0;
+        randomShuZu.Clear();
+        for (int i = 0; i < tujiansuiPian.Length; i++)
+        {
+            tujiansuiPian[i].SetActive(false);
+        }
     }
     /// <summary>
     /// Adds one to the stored draw count and returns nothing; callers read num afterwards to build
@@ -166,8 +172,8 @@ public class Debris : MonoBehaviour {
 
             PlayerPrefs.SetInt("rad" + num, random42);
 
-            // Rerolls until it finds an index not drawn before; once all 42 have been drawn this
-            // loop never ends.
+            // Rerolls until it finds an index not drawn before; the 20 draws a day never use up
+            // the range, as a new day clears the drawn list.
             while (!i)
             {
                 if (randomShuZu.Contains(PlayerPrefs.GetInt("rad" + num)) == false)
@@ -249,8 +255,7 @@ public class Debris : MonoBehaviour {
     }
 
     /// <summary>
-    /// Same as the draw in Test but picks only from 10..41; if all 32 of those are already drawn,
-    /// the reroll loop never ends.
+    /// Same as the draw in Test but picks only from 10..41; the 20 draws a day never use up those 32.
     /// </summary>
     public void Test1()
     {

@@ -38,12 +38,12 @@ public class SetWin : MonoBehaviour
     
     public void Privacyagreement()
     {
-        Application.OpenURL("http://203.0.113.10:8988/home/yszc");
+        Application.OpenURL(GameObject.Find("脚本载体").GetComponent<TestWeb>().serverUrl + "home/yszc");
     }
     
     public void Useragreement()
     {
-        Application.OpenURL("http://203.0.113.10:8988/home/yhxy");
+        Application.OpenURL(GameObject.Find("脚本载体").GetComponent<TestWeb>().serverUrl + "home/yhxy");
     }
 
 }

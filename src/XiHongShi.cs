@@ -157,7 +157,7 @@ public class XiHongShi : MonoBehaviour
 
 
 
-            if (countdownStart <= 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于等于零判断为成熟
             {
                 OnComplete();
             }
@@ -206,7 +206,7 @@ public class XiHongShi : MonoBehaviour
             saveTime -= speedupTime;//保存时间-加速时间
             countdownStart -= speedupTime;//倒计时-加速时间
 
-            if (countdownStart <= 0)//小于零判断为成熟
+            if (countdownStart <= 0)//小于等于零判断为成熟
             {
                 OnComplete();
             }

@@ -65,6 +65,23 @@ public class FarmScreenTests
     }
 
     [Fact]
+    public void ANewDayDrawsAgainFromRad1WithAnEmptyCollection()
+    {
+        Game.Start();
+        Drawn(0, 1, 2);
+        PlayerPrefs.SetInt("choujiangshengyucishu", 0);
+        Restart();
+        var d = Game.Get<Debris>();
+        PlayerPrefs.SetInt("day", System.DateTime.Now.Day - 1);
+        Random.InitState(1);
+        Click("wait 0.1", "Debris.Test");
+        int rad1 = PlayerPrefs.GetInt("rad1");
+        Assert.Equal(1, PlayerPrefs.GetInt("num"));
+        Assert.Equal(new[] { rad1 }, d.randomShuZu);
+        Assert.Equal(new[] { rad1 }, Enumerable.Range(0, 42).Where(i => d.tujiansuiPian[i].activeSelf));
+    }
+
+    [Fact]
     public void FirstExchangeSpendsFiveAndShowsTheWithdrawalPanel()
     {
         Game.Start();

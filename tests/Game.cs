@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 
 public static class Game
 {
-    static GameServer.Server server;
+    public static GameServer.Server server;
     static readonly StringWriter log = new StringWriter();
     public static string Url;
 

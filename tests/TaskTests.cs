@@ -145,6 +145,20 @@ public class TaskTests
         Assert.Equal(1, d.EverydayNum[4]);
     }
 
+    [Fact]
+    public void ANewDayAndALoginGiveTheVideosBack()
+    {
+        Farm();
+        Game.Post("game_scarecrow", "quantity=11");
+        Game.server.Today = () => DateTime.Today.AddDays(1);
+        PlayerPrefs.SetInt("day", DateTime.Now.Day - 1);
+        PlayerPrefs.Save();
+        Game.Start(keepPrefs: true);
+        Game.Login();
+        Click("DailyTask.GuanKanShiPinJiaYi");
+        Assert.Equal(1, Data("game_scarecrow"));
+    }
+
     [Theory]
     [InlineData("Box", "Box.box", 1, 500, 0, 5)]
     [InlineData("ReQiBall", "ReQiBall.ReQiBallGameObject", 2, 0, 1, 4)]
