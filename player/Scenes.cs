@@ -36,7 +36,11 @@ public static class Scenes
         EngineHost.BeginLoad();
         Prefab(UI.UIType.TipView.Path, typeof(TipView), typeof(Animator)).GetComponent<TipView>().contextTxt.gameObject.AddComponent<ContentSizeFitter>();
         Prefab(UI.UIType.PauseView.Path, typeof(PauseView), typeof(Animator));
-        Prefab(UI.UIType.SettingView.Path, typeof(SettingView), typeof(Animator));
+        var setting = Build("SettingView", typeof(SettingView), typeof(Animator));
+        Fill(setting);
+        foreach (var n in new[] { "Girl", "Boy" })   // the avatar toggles under their group, girl first
+            Build("SettingView." + n, typeof(Toggle)).transform.parent = setting.GetComponentsInChildren<ToggleGroup>()[0].transform;
+        Resources.Register(UI.UIType.SettingView.Path, setting);
         Prefab(UI.UIType.SceneLoadingView.Path, typeof(SceneLoadingView));
         Prefab(UI.UIType.DialogView.Path, typeof(DialogView));
         var nativeAd = Build("NativeAd", typeof(UGUINativeAdRoot), typeof(Canvas), typeof(CanvasScaler));

@@ -79,14 +79,11 @@ public class ViewTests
         Farm();
         PrefsManager.SetValue("avatar_selected", 1);
         AudioManager.IsMusicMuted = true;
-        UIManager.GetSingleton().GetSingleView(UIType.SettingView);
-        foreach (var n in new[] { "Girl", "Boy" })
-            new GameObject(n).AddComponent<Toggle>().transform.parent = Game.Find("SettingView.avatarToggleGroup").transform;
         ContextManager.Instance.Push(new SettingContext());
         var sound = Game.Find("SettingView.soundSlider").GetComponent<Slider>();
         var music = Game.Find("SettingView.musicSlider").GetComponent<Slider>();
-        Assert.False(Game.Find("Girl").GetComponent<Toggle>().isOn);
-        Assert.True(Game.Find("Boy").GetComponent<Toggle>().isOn);
+        Assert.False(Game.Find("SettingView.Girl").GetComponent<Toggle>().isOn);
+        Assert.True(Game.Find("SettingView.Boy").GetComponent<Toggle>().isOn);
         Assert.Equal(1f, sound.value);
         Assert.Equal(0f, music.value);
 

@@ -17,14 +17,6 @@ namespace UI
             UIManager.GetSingleton().GetSingleView(context.ViewType).OnEnter(context);
         }
 
-        public void Pop()
-        {
-            if (_contexts.Count > 0)
-            {
-                PopAt(_contexts.Count - 1);
-            }
-        }
-
         /// <summary>
         /// Pops the topmost context of that view type; does nothing if none is open.
         /// </summary>

@@ -89,8 +89,6 @@ namespace UnityEngine
             foreach (var c in EngineHost.routines.Where(c => c.owner == this && c.name == methodName)) c.done = true;
         }
 
-        public void StopAllCoroutines() => EngineHost.StopRoutines(this);
-
         public void Invoke(string methodName, float time) => EngineHost.invokes.Add((this, methodName, EngineHost.time + time));
 
         public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => i.b == this && i.m == methodName);

@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
-        internal static int hold, frameCount, activeScene = -1, pendingScene = -1;
+        internal static int hold, frameCount, pendingScene = -1;
         internal static double time, realtime, levelTime, deltaTime, unscaledDeltaTime, timeScale = 1;
         static bool inFrame, inEndOfFrame;
 
@@ -134,12 +134,6 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        public static void SendApplicationPause(bool paused)
-        {
-            foreach (var c in Live().SelectMany(g => g.comps).ToList()) Send(c, "OnApplicationPause", paused);
-            PlayerPrefs.Save();
-        }
-
         public static void SendApplicationQuit()
         {
             foreach (var c in Live().SelectMany(g => g.comps).ToList()) Send(c, "OnApplicationQuit");
@@ -153,7 +147,7 @@ namespace UnityEngine
             objects.Clear(); destroyQueue.Clear(); starts.Clear(); routines.Clear(); invokes.Clear(); web.Clear();
             timers.Clear(); lock (loom) loom.Clear(); tweens.Clear(); assets.Clear(); scenes.Clear();
             hold = frameCount = 0;
-            activeScene = pendingScene = -1;
+            pendingScene = -1;
             time = realtime = levelTime = deltaTime = unscaledDeltaTime = 0;
             timeScale = 1;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -361,7 +355,6 @@ namespace UnityEngine
                 return;
             }
             foreach (var g in Live().Where(g => g.transform.parent is null && !g.keep).ToList()) DestroyNow(g);
-            activeScene = index;
             levelTime = 0;
             BeginLoad();
             Safe(scenes[index].build);
@@ -406,12 +399,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-        public int buildIndex;
-    }
-
     public static class SceneManager
     {
         public static void AddScene(string name, Action build) => EngineHost.scenes.Add((name, build));
@@ -428,11 +415,5 @@ namespace UnityEngine.SceneManagement
             if (i >= 0) EngineHost.LoadScene(i);
             else Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
         }
-
-        public static Scene GetActiveScene() => new Scene
-        {
-            name = EngineHost.activeScene >= 0 ? EngineHost.scenes[EngineHost.activeScene].name : "",
-            buildIndex = EngineHost.activeScene
-        };
     }
 }

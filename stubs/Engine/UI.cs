@@ -19,7 +19,6 @@ namespace UnityEngine.Events
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls = new List<UnityAction>(calls) { call };
         public void RemoveListener(UnityAction call) => calls = calls.FindAll(c => c != call);
-        public void RemoveAllListeners() => calls = new List<UnityAction>();
         public void Invoke() => calls.ForEach(c => EngineHost.Safe(() => c()));
     }
 
@@ -28,7 +27,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => calls = new List<UnityAction<T0>>(calls) { call };
         public void RemoveListener(UnityAction<T0> call) => calls = calls.FindAll(c => c != call);
-        public void RemoveAllListeners() => calls = new List<UnityAction<T0>>();
         public void Invoke(T0 arg0) => calls.ForEach(c => EngineHost.Safe(() => c(arg0)));
     }
 }
