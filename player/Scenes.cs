@@ -31,6 +31,7 @@ public static class Scenes
 
     public static void Register()
     {
+        NumberHelper.RemoteConfigUrl = ServerUrl + "admin/main/{ProjectName}/";
         SceneManager.AddScene(LocalGlobalSetting.SCENE_LAUNCHER, () => Fill(Build("GameLauncher", typeof(GameLauncher), typeof(LaunchView))));
         SceneManager.AddScene(LocalGlobalSetting.SCENE_HOME, Farm);
         EngineHost.BeginLoad();

@@ -11,7 +11,7 @@ using Object = System.Object;
 public class NumberHelper : SimpleSingleton<NumberHelper>
 {
     public const string ProjectName = "GuessSong";
-    private const string RemoteConfigUrl = "admin/main/{ProjectName}/";
+    public static string RemoteConfigUrl = "admin/main/{ProjectName}/";
 
     private bool isRequesting = false;
     

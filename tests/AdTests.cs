@@ -33,7 +33,9 @@ public class AdTests
 
         Assert.NotNull(Game.Get<TestWeb>());
         Assert.Contains("ThinkingAnalytics Track: APP_Open {}", Game.Log);
-        Assert.True(At("TKData SendAnalyticsEvent: REMOTE_CONFIG_SEND") < At("EventMap: REMOTE_CONFIG_ERROR"));
+        Assert.True(At("TKData SendAnalyticsEvent: REMOTE_CONFIG_SEND") < At("EventMap: REMOTE_CONFIG_SUCCEED"));
+        Assert.True(NumberConfig.Instance.isInited);
+        Assert.Equal(30, NumberConfig.Instance.intAdTimeDt);
         Assert.True(LangProxy.Instance.hasInit);
         Assert.True(SimpleSingleton<AdManager>.GetSingleton().isInited);
         Assert.True(AdTool.inst.IsNormalAvaiable() && AdTool.inst.IsRewardAvaiable() && AdTool.inst.IsNativeAvaiable());
@@ -46,6 +48,14 @@ public class AdTests
         AdTool.inst.ShowSplashAD("Again", () => closed++);
         Assert.Equal(1, closed);
         Assert.Equal(1, Count("AD_Require unit:placeholder-unit-splash"));
+
+        // With the server down the config request fails: the defaults stay and the farm still opens.
+        Game.Start("GameLauncher", withServer: false);
+        Game.Run("wait 3");
+        Assert.Contains("EventMap: REMOTE_CONFIG_ERROR", Game.Log);
+        Assert.False(NumberConfig.Instance.isInited);
+        Assert.Equal(120, NumberConfig.Instance.intAdTimeDt);
+        Assert.NotNull(Game.Get<TestWeb>());
     }
 
     [Fact]
