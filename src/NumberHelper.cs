@@ -81,8 +81,10 @@ public class NumberHelper : SimpleSingleton<NumberHelper>
             // useTime is elapsed real time in seconds, sent as a string.
             AnalyticsTool.inst.EventBuild("REMOTE_CONFIG_ERROR", "message", remoteConfigRequest.error, "useTime", (Time.realtimeSinceStartup - startTime).ToString());
         }
+        remoteConfigRequest.Dispose();
 
         isRequesting = false;
+        callback?.Invoke();
     }
 
     private void OnSuccess(float startTime, string netInfo)

@@ -56,6 +56,17 @@ public class AdTests
         Assert.False(NumberConfig.Instance.isInited);
         Assert.Equal(120, NumberConfig.Instance.intAdTimeDt);
         Assert.NotNull(Game.Get<TestWeb>());
+
+        // A request with a callback calls it back when it ends, on the error branch and on success.
+        int done = 0;
+        Game.Get<TestWeb>().StartCoroutine(NumberHelper.GetSingleton().RequestRemoteConfig(() => done++));
+        Game.Run("wait 1");
+        Assert.Equal(1, done);
+        Game.server.Start();
+        Game.Get<TestWeb>().StartCoroutine(NumberHelper.GetSingleton().RequestRemoteConfig(() => done++));
+        Game.Run("wait 1");
+        Assert.Equal(2, done);
+        Assert.True(NumberConfig.Instance.isInited);
     }
 
     [Fact]

@@ -31,7 +31,7 @@ namespace UnityEngine.Networking
         public UnityWebRequest webRequest { get; internal set; }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
         readonly string url;
@@ -72,6 +72,8 @@ namespace UnityEngine.Networking
             }));
             return op;
         }
+
+        public void Dispose() => content?.Dispose();
 
         internal static async Task<(int code, byte[] body, string error)> Fetch(string url, HttpMethod method, HttpContent content, int timeout)
         {
