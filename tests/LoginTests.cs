@@ -1,3 +1,7 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using ThirdInnerSdk;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,5 +43,19 @@ public class LoginTests
         Game.Login();
         Assert.Equal("77", Game.Get<TestWeb>().textMoney.text);
         Assert.Contains("Cannot connect to destination host", Game.Log);
+    }
+
+    [Fact]
+    public void WeChatTokenRequestFailing_CallsTheLoginBackWithFalse()
+    {
+        Game.Start();
+        var results = new List<bool>();
+        WeiXinSDK.inst.GetWxInfo(results.Add);
+        Game.Run("net off");
+        // The step that follows WeChat's answer on resume: exchanging its code for a token.
+        var sdk = WeiXinSDK.inst;
+        sdk.StartCoroutine((IEnumerator)typeof(WeiXinSDK).GetMethod("WaitGetToken", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sdk, null));
+        Game.Run("wait 0.5");
+        Assert.Equal(new[] { false, false }, results);
     }
 }

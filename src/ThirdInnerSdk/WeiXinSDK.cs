@@ -138,6 +138,8 @@ namespace ThirdInnerSdk
                         onCallBack?.Invoke(false);
                     }
                 }
+                else
+                    onCallBack?.Invoke(false);
                 
 
                 return;
@@ -177,6 +179,13 @@ namespace ThirdInnerSdk
                         Debug.Log("nickname:" + WXUser.nickname);
                         Debug.Log("openid:" + WXUser.openid);
                         Debug.Log("headimgurl:" + WXUser.headimgurl);
+                    }
+                    else
+                    {
+                        isSuccess = false;
+                        wxToken = null;
+                        PlayerPrefs.DeleteKey(KEY_WX_TOKEN_TIME);
+                        PlayerPrefs.DeleteKey(KEY_WX_TOKEN);
                     }
                 }
                 onCallBack?.Invoke(isSuccess);
@@ -224,9 +233,9 @@ namespace ThirdInnerSdk
             }
             
             Log("", wxToken != null ? wxToken.openid : "");
-            if (!pauseStatus && wxToken == null)
+            if (!pauseStatus && wxToken == null && isRequestingCode)
             {
-                Log("OnApplicationPause", "if (!pauseStatus && wxToken == null) " + code);
+                Log("OnApplicationPause", "if (!pauseStatus && wxToken == null && isRequestingCode) " + code);
 
                 if (!string.IsNullOrEmpty(code))
                     StartCoroutine(WaitGetToken());
