@@ -16,8 +16,8 @@ public class LoginWin : MonoBehaviour
         UseragreementBtn.onClick.AddListener(Useragreement);
     }
     /// <summary>
-    /// Runs on each enable, so the WeChat button gains another listener every time the window is
-    /// re-enabled without having been installed.
+    /// Runs on each enable; without a saved token the WeChat button's listener is set afresh, so
+    /// one click logs in once however often the window was enabled.
     /// </summary>
     private void OnEnable()
     {
@@ -35,6 +35,7 @@ public class LoginWin : MonoBehaviour
             });
         } else
         {
+            WeChatBtn.GetComponent<Button>().onClick.RemoveAllListeners();
             WeChatBtn.GetComponent<Button>().onClick.AddListener(()=>
             {
                 WeiXinSDK.inst.GetWxInfo((bool res) =>

@@ -402,10 +402,9 @@ public class DefaultWrapper : IMopubWrapper
         // isRewarded is the string "true". OnRewardAdClose parses it with Convert.ToBoolean, so
         // the fake show always grants the reward. No impression callback is sent.
         var jsonMsg = GameUtil.ConvertKeyValue2Json("unitId", key, "isRewarded", "true", "adInfoStr", SimpleSingleton<LocalCfgManager>.GetSingleton().GetTestCfg);
-        MopubWrapper.GetSingleton().OnRewardAdClose(jsonMsg);
-        // Cleared after the close callback, so a reload started inside OnRewardAdClose is undone
-        // by this line.
+        // Cleared before the close callback, so a reload started inside OnRewardAdClose stands.
         isRewardLoaded = false;
+        MopubWrapper.GetSingleton().OnRewardAdClose(jsonMsg);
     }
 }
 /// <summary>

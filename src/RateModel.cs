@@ -149,16 +149,16 @@ public class RateModel
     {
         if (LastRateTime != 0)
         {
-            DateTime dtFrom = GameUtil.Time.GetDateTimeByTimeStamp(LastRateTime);
+            DateTime dtFrom = GameUtil.Time.GetDateTimeByTimeStamp(LastRateTime).ToLocalTime();
             TimeSpan ts = DateTime.Now - dtFrom;
             // Sunday is 0 in DayOfWeek. Mapping it to 7 gives days into a Monday-based week. For
-            // example, on Wednesday (3), a prompt 3 or more days ago fell in an earlier week.
+            // example, on Wednesday (3), a prompt before this Monday 00:00 fell in an earlier week.
             int weekNum = Convert.ToInt32(DateTime.Now.DayOfWeek);
             if (weekNum == 0)
             {
                 weekNum = 7;
             }
-            if (ts.TotalDays >= 7 || ts.TotalDays >= weekNum)
+            if (ts.TotalDays >= 7 || dtFrom < DateTime.Today.AddDays(1 - weekNum))
             {
                 return true;
             }

@@ -122,8 +122,8 @@ public class UGUINativeAdUI : MonoBehaviour
                     width = LocalGlobalSetting.SCENE_HEIGHT;
                     height = LocalGlobalSetting.SCENE_HEIGHT;
                     // A pad scales both axes by the same factor. For example, a 2048-high screen
-                    // gives 1920 / 2048 = 0.9375.
-                    scale = new Vector2(width / Screen.height, height / Screen.height);
+                    // gives 2048 / 1920 = 1.0667.
+                    scale = new Vector2(Screen.height / width, Screen.height / height);
                 }
                 else
                 {

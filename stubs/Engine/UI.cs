@@ -19,6 +19,7 @@ namespace UnityEngine.Events
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls = new List<UnityAction>(calls) { call };
         public void RemoveListener(UnityAction call) => calls = calls.FindAll(c => c != call);
+        public void RemoveAllListeners() => calls = new List<UnityAction>();
         public void Invoke() => calls.ForEach(c => EngineHost.Safe(() => c()));
     }
 
