@@ -47,6 +47,7 @@ public class TestWeb : MonoBehaviour
 
     public string serverUrl = "http://203.0.113.10:8988/";//游戏服务器地址
     private string OpenID;
+    private bool goldLoaded;//金币已从服务器获取
 
     public void Awake()
     {
@@ -120,7 +121,7 @@ public class TestWeb : MonoBehaviour
         DownloadHandlerTexture texture = new DownloadHandlerTexture();
         webRequest.downloadHandler = texture;
         yield return webRequest.SendWebRequest();
-        if (!webRequest.isNetworkError)
+        if (!webRequest.isNetworkError && !webRequest.isHttpError)
         {
             raw.texture = texture.texture;
             raw.color = new Color(1, 1, 1, 1);
@@ -333,6 +334,7 @@ public class TestWeb : MonoBehaviour
                 int ma = (int)j["data"];
                 DailyTask.m_instance.money = ma;
                 money = ma;
+                goldLoaded = true;
                 Debug.Log("获取金币数量：" + ma);
 
             }
@@ -341,6 +343,8 @@ public class TestWeb : MonoBehaviour
     //更改金币
     IEnumerator PostGold(int i)
     {
+        while (!goldLoaded)//总数要从服务器金币算起
+            yield return null;
         var url =serverUrl+ "api/game_money";
         var openid = OpenID;
         var time = GetTime();

@@ -39,5 +39,11 @@ public class LoginTests
         Game.Login();
         Assert.Equal("77", Game.Get<TestWeb>().textMoney.text);
         Assert.Contains("Cannot connect to destination host", Game.Log);
+
+        // The server comes back: a reward must not overwrite its balance with one counted from the unread 77.
+        Game.server.Start();
+        Game.Post("game_money", "quantity=120");
+        Game.Run("click 脚本载体 DailyTask.SigninTask", "wait 0.5");
+        Assert.Equal("{\"isSuccess\":true,\"data\":120}", Game.Server("game_money"));
     }
 }

@@ -81,13 +81,19 @@ public class TaskTests
     public void VideoSpeedsEveryGrowingPlotAddsASignInDayAtTenAndStopsAtEleven()
     {
         var d = Farm("4");
+        PlayerPrefs.SetInt("XHSTime", 600);
+        PlayerPrefs.SetInt("QZTime", 600);
         Click("Baicai.FreeStartShengChan");
         Click("HuLuoBo.FreeStartShengChan");
+        Click("XiHongShi.FreeStartShengChan");
+        Click("QieZi.FreeStartShengChan");
         Assert.Equal(3, (int)JsonMapper.ToObject(Game.Server("game_farmland"))["data"][1]["status"]);
         Click("DailyTask.GuanKanShiPinJiaYi");
         var land = JsonMapper.ToObject(Game.Server("game_farmland"))["data"];
         Assert.Equal(4, (int)land[0]["status"]);   // 60 s of growth less a 600 s speed-up: ripe
         Assert.Equal(4, (int)land[1]["status"]);
+        Assert.Equal(4, (int)land[2]["status"]);   // tomato and eggplant: 600 s less 600 s, exactly zero, ripe too
+        Assert.Equal(4, (int)land[4]["status"]);
         Click("DailyTask.ButtonHB");
         Assert.False(On("DailyTask.tixianGame"));
 
@@ -105,7 +111,7 @@ public class TaskTests
         Assert.True(On("DailyTask.choujiangInsufficient"));
         Assert.Equal(11, Data("game_scarecrow"));
         Assert.Equal(5, Data("game_signin"));
-        Assert.Equal(13, d.EverydayNum[1]);   // two free plantings and eleven videos
+        Assert.Equal(15, d.EverydayNum[1]);   // four free plantings and eleven videos
         Game.Run("wait 0.5");
         Assert.False(On("DailyTask.choujiangInsufficient"));
     }
