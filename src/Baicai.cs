@@ -304,6 +304,7 @@ public class Baicai : MonoBehaviour
             // the device clock.
             request = WebRequest.Create("https://m.baidu.com");
             request.Credentials = CredentialCache.DefaultCredentials;
+            request.Timeout = 2000;//主线程上等待，最多2秒后改用本机时间
             response = request.GetResponse();
             headerCollection = response.Headers;
 

@@ -293,6 +293,7 @@ public class HuLuoBo : MonoBehaviour
             // fails.
             request = WebRequest.Create("https://m.baidu.com");
             request.Credentials = CredentialCache.DefaultCredentials;
+            request.Timeout = 2000;//主线程上等待，最多2秒后改用本机时间
             response = request.GetResponse();
             headerCollection = response.Headers;
 

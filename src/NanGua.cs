@@ -349,6 +349,7 @@ public class NanGua : MonoBehaviour
         {
             wrt = WebRequest.Create("https://m.baidu.com");  //这里是准备读取本机时间的服务器            
             wrt.Credentials = CredentialCache.DefaultCredentials;
+            wrt.Timeout = 2000;//主线程上等待，最多2秒后改用本机时间
             wrp = wrt.GetResponse();
             //从URL响应中获取到头文件，便可以获取到当前的时间了
             whc = wrp.Headers;

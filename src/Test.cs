@@ -226,21 +226,24 @@ public class Test : MonoBehaviour
     }
 
     /// <summary>
-    /// Fetches the time table first and then the price table, one after the other. The result of
-    /// each request is parsed without checking it, so a failed request hands the parser error text
-    /// or an empty string.
+    /// Fetches the time table first and then the price table, one after the other. A failed
+    /// request is not parsed, so its table stays as it was.
     /// </summary>
     public IEnumerator DownLoadText()
     {
         string url = serverUrl + "csv/成熟时间.csv";
         UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
-        LoadCSvData(request.downloadHandler.text);
+        if (!request.isHttpError && !request.isNetworkError)
+            LoadCSvData(request.downloadHandler.text);
+        request.Dispose();
         GEngTime();
         url = serverUrl + "csv/作物售价.csv";
         request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
-        LoadCSvDataQ(request.downloadHandler.text);
+        if (!request.isHttpError && !request.isNetworkError)
+            LoadCSvDataQ(request.downloadHandler.text);
+        request.Dispose();
     }
 
     /// <summary>

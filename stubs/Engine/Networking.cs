@@ -31,7 +31,7 @@ namespace UnityEngine.Networking
         public UnityWebRequest webRequest { get; internal set; }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
         readonly string url;
@@ -50,6 +50,8 @@ namespace UnityEngine.Networking
             this.method = method;
             this.content = content;
         }
+
+        public void Dispose() { }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, HttpMethod.Get, null);
 
