@@ -46,9 +46,8 @@ public class AutoToggle : MonoBehaviour
                     return Ixlenia.AudioManager.IsMusicMuted;
                 case Type.Shock:
                 case Type.Push:
-                    // Shock and Push share the stored "enable_push" value, returned as-is as the
-                    // muted state.
-                    return PrefsManager.GetValue<bool>("enable_push");
+                    // Shock and Push share the stored "enable_push" value; muted is its opposite.
+                    return !PrefsManager.GetValue("enable_push", true);
             }
             // Reached only for an enum value not listed above; the button then shows "off".
             return true;
@@ -64,7 +63,7 @@ public class AutoToggle : MonoBehaviour
                     Ixlenia.AudioManager.IsMusicMuted = value;
                     break;
                 case Type.Push:
-                    PrefsManager.SetValue("enable_push", value);
+                    PrefsManager.SetValue("enable_push", !value);
                     break;
                 // Shock only reads the push setting, so a press writes nothing and the picture
                 // stays the same.

@@ -46,10 +46,12 @@ public static class GameUtil
         UnityEngine.Time.timeScale = timeScale;
     }
 
-    public static AndroidJavaClass androidHelper = new AndroidJavaClass("com.ixlenia.utils.helper.Helper");
+    private static AndroidJavaClass _androidHelper;
+    public static AndroidJavaClass androidHelper => _androidHelper ?? (_androidHelper = new AndroidJavaClass("com.ixlenia.utils.helper.Helper"));
 
-    public static AndroidJavaObject androidContext = new AndroidJavaClass("com.unity3d.player.UnityPlayer")
-        .GetStatic<AndroidJavaObject>("currentActivity");
+    private static AndroidJavaObject _androidContext;
+    public static AndroidJavaObject androidContext => _androidContext ?? (_androidContext = new AndroidJavaClass("com.unity3d.player.UnityPlayer")
+        .GetStatic<AndroidJavaObject>("currentActivity"));
 
     public static string GetIDFA()
     {
@@ -67,7 +69,7 @@ public static class GameUtil
     public static string GetDeviceIdfa()
     {
         var keyValue = GameUtil.GetUUID();
-        var idfaValue = androidHelper.CallStatic<string>("GetDeviceId", androidContext) + DateTime.UtcNow.Ticks;
+        var idfaValue = androidHelper.CallStatic<string>("GetDeviceId", androidContext);
         return idfaValue;
     }
 
@@ -555,7 +557,7 @@ public static class GameUtil
         T temp;
         for (var i = 0; i < myList.Count; i++)
         {
-            index = ran.Next(0, myList.Count - 1);
+            index = ran.Next(i, myList.Count);
             if (index != i)
             {
                 temp = myList[i];
@@ -851,7 +853,7 @@ public static class GameUtil
 
         public static IEnumerator GetTimeStampByNet(Action<long> action)
         {
-            var www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+            using var www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
             yield return www;
             if (string.IsNullOrEmpty(www.text) || string.IsNullOrEmpty(www.text.Trim()))
             {

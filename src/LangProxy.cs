@@ -89,9 +89,6 @@ public class LangProxy : MonoBehaviourSingleton<LangProxy>
 
         // A saved language overrides the system language.
         currentLang = PrefsManager.GetValue("lang", currentLang);
-
-        // The default language then overrides every value chosen above.
-        currentLang = DefaultLang;
         Res.Instance.LoadAsync<TextAsset>("Data/Lang", Res.LoadType.TXT_BYTES, (asset) =>
         {
             if (asset != null)

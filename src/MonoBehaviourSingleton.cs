@@ -44,9 +44,9 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
         {
             return;
         }
-        // The first Awake claims the slot. A later copy destroys its whole GameObject and skips
-        // onAwake.
-        if (null == MonoBehaviourSingleton<T>.instance)
+        // The first Awake claims the slot (or keeps the one Instance found). A later copy destroys
+        // its whole GameObject and skips onAwake.
+        if (null == MonoBehaviourSingleton<T>.instance || MonoBehaviourSingleton<T>.instance == this)
         {
             gameObject.GetOrAddComponent<DontDestroyOnLoad>();
             instance = this as T;

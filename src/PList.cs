@@ -66,13 +66,13 @@ public class PList : Dictionary<string, object>
 	#endregion
 	public static string praseXMLValue(string value)
 	{
-		// &amp; is decoded before &lt;, so an escaped "&amp;lt;" becomes "<".
+		// &amp; is decoded last, so an escaped "&amp;lt;" stays "&lt;".
 		value = value.Replace("&#39;", "\'");
-		value = value.Replace("&amp;", "&");
 		value = value.Replace("&quot;", "\"");
 		value = value.Replace("&apos;", "\'");
 		value = value.Replace("&lt;", "<");
 		value = value.Replace("&gt;", ">");
+		value = value.Replace("&amp;", "&");
 		// <R> and <r> both become line breaks.
 		value = value.Replace("<R>", "<r>");
 		value = value.Replace("<r>", "\n");

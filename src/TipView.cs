@@ -29,10 +29,11 @@ public class TipView : AnimateView
         _animator.enabled = true;
         PlayAnimation("OnEnter", -1);
         CancelInvoke("OnEnterAnimEnd");
-        // Timers run independently of the view, so the pop after duraction seconds fires even if
-        // the tip was already closed.
+        // Timers run independently of the view: the pop after duraction seconds closes the view
+        // only while it still shows this tip.
         Timer.Register(0.15f, OnEnterAnimEnd);
-        Timer.Register(_tipContext.duraction, UIPopSelf);
+        var tip = _tipContext;
+        Timer.Register(_tipContext.duraction, () => { if (_tipContext == tip) UIPopSelf(); });
     }
 
     private bool isStart = true;

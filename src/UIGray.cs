@@ -122,6 +122,11 @@ public class UIGray : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        Destroy(grayMaterial);
+    }
+
     /// <summary>
     /// Skips reassignment when the state is unchanged, unless forceSet is true, as Init uses for
     /// the first apply.
@@ -149,6 +154,13 @@ public class UIGray : MonoBehaviour
         foreach (var renderer1 in renderers)
         {
             var gray = renderer1.transform.GetOrAddComponent<UIGray>();
+            // One added here woke as a Graphic: it is made a Renderer one.
+            if (gray._renderer == null)
+            {
+                Destroy(gray.grayMaterial);
+                gray.grayType = GrayType.Renderer;
+                gray.Init();
+            }
             list.Add(gray);
         }
 

@@ -293,6 +293,13 @@ public class AdTests
             gray.SetGray(true);
             Assert.Equal("Ixlenia/Sprites/Gray", mat().shader.name);
         }
+        var root = new GameObject("root");
+        var leaf = new GameObject("leaf");
+        leaf.transform.parent = root.transform;
+        var r = leaf.AddComponent<Renderer>();
+        foreach (var g in UIGray.AddAllChild(root.transform))
+            g.SetGray(true);
+        Assert.Equal("Ixlenia/Sprites/Gray", r.material.shader.name);
 
         var n = new AndroidNotification();
         n.Register(3, "ripe", "Farm", "Crops are ripe", new DateTime(2030, 1, 2, 8, 0, 0), false);

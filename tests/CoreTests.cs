@@ -45,6 +45,12 @@ public class CoreTests
     }
 
     [Fact]
+    public void GetDeviceIdfa_GivesTheSameIdEachCall()
+    {
+        Assert.Equal(GetDeviceIdfa(), GetDeviceIdfa());
+    }
+
+    [Fact]
     public void ConvertKeyValue2Json_PairsBecomeObject_BadCountGivesEmpty()
     {
         Assert.Equal("{\"unitId\":\"a\\\"b\",\"isRewarded\":\"true\"}",

@@ -53,6 +53,23 @@ public class ViewTests
         Assert.Equal("ENGLISH", PrefsManager.GetValue<string>("lang"));
         Assert.Single(sent);
         Assert.Equal("提示", lang.getText(LangProxy.DIALOG_EXITAFFIRM_TITLE));   // no English table: the default one
+
+        Game.Start(LocalGlobalSetting.SCENE_LAUNCHER, keepPrefs: true);
+        Game.Run("wait 12");
+        Assert.Equal("ENGLISH", LangProxy.Instance.currentLang);   // the choice outlives a restart
+    }
+
+    [Fact]
+    public void Singleton_PlacedInTheSceneAndReadBeforeItWakes_IsKeptAcrossLoads()
+    {
+        Game.Start();
+        EngineHost.BeginLoad();
+        var lang = new GameObject("LangProxy").AddComponent<LangProxy>();
+        Assert.Same(lang, LangProxy.Instance);
+        EngineHost.EndLoad();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("SampleScene");
+        Game.Run("wait 0.1");
+        Assert.True(lang);
     }
 
     [Fact]
@@ -71,6 +88,15 @@ public class ViewTests
         Game.Run("wait 0.2");
         Assert.False(tip.gameObject.activeSelf);
         Assert.True(done);
+
+        ContextManager.Instance.Push(new TipContext(LangProxy.LB_GAME_TIP, 1f, UIType.TipView));
+        Game.Run("wait 0.5");
+        ContextManager.Instance.Push(new TipContext(LangProxy.LB_GAME_OVER_TIP, 1f, UIType.TipView));
+        Game.Run("wait 0.6");
+        Assert.True(tip.gameObject.activeSelf);   // the first tip's time does not close the second
+        Assert.Equal("本局结束", tip.contextTxt.text);
+        Game.Run("wait 0.5");
+        Assert.False(tip.gameObject.activeSelf);
     }
 
     [Fact]
@@ -128,7 +154,7 @@ public class ViewTests
             a.btn.onClick.Invoke();
         Assert.False(AudioManager.IsSoundMuted);
         Assert.True(AudioManager.IsMusicMuted);
-        Assert.True(PrefsManager.GetValue<bool>("enable_push"));
+        Assert.False(PrefsManager.GetValue<bool>("enable_push"));   // muted: push off
         Assert.Equal(new[] { true, false, false }, toggles.Select(a => a.openGo.activeSelf));
         Assert.Equal(new[] { false, true, true }, toggles.Select(a => a.closeGo.activeSelf));
 

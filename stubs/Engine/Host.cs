@@ -231,7 +231,7 @@ namespace UnityEngine
                 c.destroyed = true;
                 return;
             }
-            var root = (GameObject)o;
+            if (!(o is GameObject root)) { o.destroyed = true; return; }
             var tree = root.transform.Tree().Select(t => t.gameObject).ToList();
             foreach (var b in tree.SelectMany(g => g.comps.OfType<Behaviour>()).ToList())
                 if (b.live) Disable(b);

@@ -100,7 +100,7 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         public bool isDone { get; private set; }
         public string text { get; private set; } = "";
@@ -118,5 +118,7 @@ namespace UnityEngine
                 isDone = true;
             }));
         }
+
+        public void Dispose() { }
     }
 }
