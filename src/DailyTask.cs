@@ -229,9 +229,7 @@ public class DailyTask : MonoBehaviour
     /// </summary>
     public void CurrentEverydayNum()
     {
-        // Only counters 0–4 are reloaded each frame. Index 5, written by BaoXiang, is not
-        // overwritten here.
-        for (int i = 0; i <= 4; i++)
+        for (int i = 0; i <= 5; i++)
         {
             EverydayNum[i] = PlayerPrefs.GetInt("EverydayNum[" + i + "]");
             Everydaysliders[i].value = EverydayNum[i];
@@ -286,7 +284,7 @@ public class DailyTask : MonoBehaviour
     /// </summary>
     private void LingQuBaoXiang()
     {
-        if (EverydayNum[1] >= Everydaysliders[1].maxValue)
+        if (EverydayNum[5] >= Everydaysliders[5].maxValue)
         {
             buttons[1].enabled = true;
             buttons[1].image.sprite = sprite2;
@@ -298,7 +296,7 @@ public class DailyTask : MonoBehaviour
     /// </summary>
     public void LingQuGuanKanShiPinJiangLi()
     {
-        // The video reward (100 coins) and the chest reward both check counter 1. Claiming the
+        // The video reward (100 coins) checks counter 1 and the chest reward counter 5. Claiming the
         // video reward also sets the chest flag, which decides the shared button's look.
         if (EverydayNum[1] >= Everydaysliders[1].maxValue)
         {
@@ -365,7 +363,7 @@ public class DailyTask : MonoBehaviour
     /// </summary>
     public void BaoXiangJiangLi()
     {
-        if (EverydayNum[1] >= Everydaysliders[1].maxValue)
+        if (EverydayNum[5] >= Everydaysliders[5].maxValue)
         {
             buttons[1].image.sprite = sprite3;
             PlayerPrefs.SetInt("BaoXiangBtn", 1);

@@ -159,6 +159,25 @@ public class TaskTests
         Assert.Equal(1, Data("game_scarecrow"));
     }
 
+    [Fact]
+    public void TheChestClaimWaitsForItsOwnDraws()
+    {
+        var d = Farm();
+        d.Everydaysliders[5].maxValue = 2;
+        Click("Box.OpenKongTouWuZiPanel");
+        Click("Box.KongTouWuZiChouJiang");
+        int money = Data("game_money");
+        Click("DailyTask.BaoXiangJiangLi");
+        Assert.Equal(money, Data("game_money"));
+
+        Click("Box.OpenKongTouWuZiPanel");
+        Click("Box.KongTouWuZiChouJiang");
+        Assert.Equal("DailyTask.sprite2", d.buttons[1].image.sprite.name);
+        money = Data("game_money");
+        Click("DailyTask.BaoXiangJiangLi");
+        Assert.Equal(money + 50, Data("game_money"));
+    }
+
     [Theory]
     [InlineData("Box", "Box.box", 1, 500, 0, 5)]
     [InlineData("ReQiBall", "ReQiBall.ReQiBallGameObject", 2, 0, 1, 4)]
