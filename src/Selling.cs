@@ -102,7 +102,7 @@ public class Selling : MonoBehaviour
                 buttonBaiCai.image.SetNativeSize();
             }
         }
-        else if (!baiCai && Warehouse.baiCaiZiNumber < 10)
+        else if (Warehouse.baiCaiZiNumber < 10)
         {
             buttonBaiCai.image.sprite = sprite1;
             buttonBaiCai.image.SetNativeSize();
@@ -135,7 +135,7 @@ public class Selling : MonoBehaviour
                 buttonHuLuoBo.image.SetNativeSize();
             }
         }
-        else if (!huLuoBo && Warehouse.huLuoBoNumber < 10)
+        else if (Warehouse.huLuoBoNumber < 10)
         {
             buttonHuLuoBo.image.sprite = sprite1;
             buttonHuLuoBo.image.SetNativeSize();
@@ -168,7 +168,7 @@ public class Selling : MonoBehaviour
                 buttonXiHongShi.image.SetNativeSize();
             }
         }
-        else if(!xiHongShi && Warehouse.xiHongShiNumber < 10)
+        else if(Warehouse.xiHongShiNumber < 10)
         {
             buttonXiHongShi.image.sprite = sprite1;
             buttonXiHongShi.image.SetNativeSize();
@@ -354,8 +354,8 @@ public class Selling : MonoBehaviour
     {
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
 
-        // Eggplant's first exchange writes "qzi", but after that no branch spends stock, so later
-        // clicks can only open the fragment panel.
+        // Eggplant's first exchange writes "qzi"; after that the flag decides between spending 5
+        // and opening the fragment panel.
         if (!PlayerPrefs.HasKey("qzi") && TestWeb.QZnum >= 5)
         {
             TestWeb.QZnum = TestWeb.QZnum - 5;
@@ -366,6 +366,12 @@ public class Selling : MonoBehaviour
         else if (!qieZi && TestWeb.QZnum >= 5 && PlayerPrefs.HasKey("qzi"))
         {
             suiPian.SetActive(true);
+        }
+        else if (qieZi && TestWeb.QZnum >= 5 && PlayerPrefs.HasKey("qzi"))
+        {
+            TestWeb.QZnum = TestWeb.QZnum - 5;
+            GetComponent<TestWeb>().PlayerProductUpdate(4, TestWeb.QZnum);
+            tiXian.SetActive(true);
         }
 
     }
@@ -414,7 +420,7 @@ public class Selling : MonoBehaviour
             GetComponent<TestWeb>().PlayerProductUpdate(7, TestWeb.Jinum);
             tiXian.SetActive(true);
         }
-        else if (!chicken && Warehouse.chickenNumber >= 5)
+        else if (!chicken && TestWeb.Jinum >= 5)
         {
             suiPian.SetActive(true);
         }

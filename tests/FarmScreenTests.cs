@@ -134,14 +134,14 @@ public class FarmScreenTests
     public void EachExchangeWritesItsOwnProductOnTheServer()
     {
         Game.Start();
-        foreach (var (id, n) in new[] { (4, 6), (5, 7), (8, 8), (9, 9) })
+        foreach (var (id, n) in new[] { (4, 11), (5, 7), (8, 8), (9, 9) })
             Game.Post("game_playerProduct", "productId=" + id + "&quantity=" + n);
         Game.Login();
         var s = Game.Get<Selling>();
         Assert.Equal("Selling.sprite2", s.buttonQieZi.image.sprite.name);
-        Selling.nanGua = Selling.sheep = true;
-        Click("Selling.ButtonQieZi", "Selling.ButtonNanGua", "Selling.ButtonSheep", "wait 0.5");
-        Selling.nanGua = Selling.sheep = false;
+        Selling.qieZi = Selling.nanGua = Selling.sheep = true;
+        Click("Selling.ButtonQieZi", "wait 0.5", "Selling.ButtonQieZi", "Selling.ButtonNanGua", "Selling.ButtonSheep", "wait 0.5");
+        Selling.qieZi = Selling.nanGua = Selling.sheep = false;
         Assert.Equal("0,0,0,1,2,0,0,3,9", Stock());
         Assert.Equal("Selling.sprite1", s.buttonQieZi.image.sprite.name);
         Assert.False(s.suiPianImage[3].activeSelf);
