@@ -89,6 +89,9 @@ public class LangProxy : MonoBehaviourSingleton<LangProxy>
 
         // A saved language overrides the system language.
         currentLang = PrefsManager.GetValue("lang", currentLang);
+
+        // The default language then overrides the system language; a saved choice stays.
+        currentLang = PrefsManager.GetValue("lang", DefaultLang);
         Res.Instance.LoadAsync<TextAsset>("Data/Lang", Res.LoadType.TXT_BYTES, (asset) =>
         {
             if (asset != null)

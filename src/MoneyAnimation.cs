@@ -22,7 +22,9 @@ public class MoneyAnimation : MonoBehaviour
             int n = Random.Range(-70, 50);
             int m = Random.Range(-70, 50);
          
+            // R is the prefab itself, so this also moves the prefab's own transform.
             GameObject R = moneyAnimation;
+            R.transform.position = new Vector3(mouseX+m, mousey+n, 0);
             GameObject clone = Instantiate(R, new Vector3(mouseX + m, mousey + n, 0), transform.rotation);
             clone.transform.parent = canvas.transform;
         }

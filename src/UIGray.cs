@@ -155,7 +155,7 @@ public class UIGray : MonoBehaviour
         {
             var gray = renderer1.transform.GetOrAddComponent<UIGray>();
             // One added here woke as a Graphic: it is made a Renderer one.
-            if (gray._renderer == null)
+            if (gray.grayType == GrayType.Graphic && gray._graphic == null)
             {
                 Destroy(gray.grayMaterial);
                 gray.grayType = GrayType.Renderer;

@@ -51,8 +51,6 @@ namespace UnityEngine.Networking
             this.content = content;
         }
 
-        public void Dispose() { }
-
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, HttpMethod.Get, null);
 
         public static UnityWebRequest Post(string uri, WWWForm formData) =>
