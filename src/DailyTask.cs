@@ -240,6 +240,12 @@ public class DailyTask : MonoBehaviour
     /// </summary>
     private void LingQuGuanKanShiPin()
     {
+        if (EverydayNum[1] >= Everydaysliders[1].maxValue)
+        {
+            buttons[1].image.sprite = sprite2;
+            buttons[1].enabled = true;
+            PlayerPrefs.SetInt("LQGKSPBtn", 0);
+        }
     }
     /// <summary>
     /// 是否可以领取播种奖励

@@ -70,6 +70,7 @@ public class TaskTests
 
         // The video and chest claims share buttons[1]: once claimed it stays shut.
         Click("DailyTask.GuanKanShiPinJiaYi");
+        Assert.Equal("DailyTask.sprite2", d.buttons[1].image.sprite.name);   // a watched video shows ready
         Click("DailyTask.LingQuGuanKanShiPinJiangLi");
         Assert.Equal(170, Data("game_money"));
         Assert.Equal("170", Txt("TestWeb.textMoney"));
