@@ -129,43 +129,43 @@ public class sow : MonoBehaviour
 
     public void NanGua()
     {
-        nanGua.SetActive(value: true);
+        nanGua.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void XiHongShi()
     {
-        xiHongShi.SetActive(value: true);
+        xiHongShi.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void QieZi()
     {
-        qieZi.SetActive(value: true);
+        qieZi.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void YvMi()
     {
-        yvMi.SetActive(value: true);
+        yvMi.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void BaiCai()
     {
-        baiCai.SetActive(value: true);
+        baiCai.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void HuLuoBo()
     {
-        huLuoBo.SetActive(value: true);
+        huLuoBo.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void Fish()
     {
-        fish.SetActive(value: true);
+        fish.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
@@ -174,66 +174,66 @@ public class sow : MonoBehaviour
     /// </summary>
     public void Chicken()
     {
-        chicken.SetActive(value: true);
+        chicken.SetActive(true);
     }
 
     public void Sheep()
     {
-        sheep.SetActive(value: true);
+        sheep.SetActive(true);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void NanGuaExit()
     {
-        nanGua.SetActive(value: false);
+        nanGua.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void XiHongShiExit()
     {
-        xiHongShi.SetActive(value: false);
+        xiHongShi.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void QieZiExit()
     {
-        qieZi.SetActive(value: false);
+        qieZi.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void YvMiExit()
     {
-        yvMi.SetActive(value: false);
+        yvMi.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void BaiCaiExit()
     {
-        baiCai.SetActive(value: false);
+        baiCai.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void HuLuoBoExit()
     {
-        huLuoBo.SetActive(value: false);
+        huLuoBo.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void FishExit()
     {
-        fish.SetActive(value: false);
+        fish.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void ChickenExit()
     {
-        chicken.SetActive(value: false);
+        chicken.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
     public void SheepExit()
     {
-        sheep.SetActive(value: false);
+        sheep.SetActive(false);
         AudioManager1.m_Intance.EffAudio(AudioManager1.m_Intance.m_downClip);
     }
 
@@ -244,73 +244,73 @@ public class sow : MonoBehaviour
     /// </summary>
     public void BaiCaiProduction()
     {
-        baiCai.SetActive(value: false);
-        baiCaiProduction.SetActive(value: true);
-        baiCaibubbles.SetActive(value: false);
+        baiCai.SetActive(false);
+        baiCaiProduction.SetActive(true);
+        baiCaibubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(1, 3);
     }
 
     public void NanGuaProduction()
     {
-        nanGua.SetActive(value: false);
-        nanGuaProduction.SetActive(value: true);
-        nanGuabubbles.SetActive(value: false);
+        nanGua.SetActive(false);
+        nanGuaProduction.SetActive(true);
+        nanGuabubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(4, 3);
     }
 
     public void XiHongShiProduction()
     {
-        xiHongShi.SetActive(value: false);
-        xiHongShiProduction.SetActive(value: true);
-        xiHongShibubbles.SetActive(value: false);
+        xiHongShi.SetActive(false);
+        xiHongShiProduction.SetActive(true);
+        xiHongShibubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(3, 3);
     }
 
     public void QieZiProduction()
     {
-        qieZi.SetActive(value: false);
-        qieZiProduction.SetActive(value: true);
-        qieZibubbles.SetActive(value: false);
+        qieZi.SetActive(false);
+        qieZiProduction.SetActive(true);
+        qieZibubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(5, 3);
     }
 
     public void YvMiProduction()
     {
-        yvMi.SetActive(value: false);
-        yvMiProduction.SetActive(value: true);
-        yvMibubbles.SetActive(value: false);
+        yvMi.SetActive(false);
+        yvMiProduction.SetActive(true);
+        yvMibubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(6, 3);
     }
 
     public void HuLuoBoProduction()
     {
-        huLuoBo.SetActive(value: false);
-        huLuoBoProduction.SetActive(value: true);
-        huLuoBobubbles.SetActive(value: false);
+        huLuoBo.SetActive(false);
+        huLuoBoProduction.SetActive(true);
+        huLuoBobubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(2, 3);
     }
 
     public void FishProduction()
     {
-        fish.SetActive(value: false);
-        fishProduction.SetActive(value: true);
-        fishbubbles.SetActive(value: false);
+        fish.SetActive(false);
+        fishProduction.SetActive(true);
+        fishbubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(9, 3);
     }
 
     public void ChickenProduction()
     {
-        chicken.SetActive(value: false);
-        chickenProduction.SetActive(value: true);
-        chickenbubbles.SetActive(value: false);
+        chicken.SetActive(false);
+        chickenProduction.SetActive(true);
+        chickenbubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(7, 3);
     }
 
     public void SheepProduction()
     {
-        sheep.SetActive(value: false);
-        sheepProduction.SetActive(value: true);
-        sheepbubbles.SetActive(value: false);
+        sheep.SetActive(false);
+        sheepProduction.SetActive(true);
+        sheepbubbles.SetActive(false);
         GetComponent<TestWeb>().UpDatePostField(8, 3);
     }
 
@@ -320,47 +320,47 @@ public class sow : MonoBehaviour
     /// </summary>
     public void NanGuaMature()
     {
-        nanGuaMature.SetActive(value: true);
+        nanGuaMature.SetActive(true);
     }
 
     public void XiHongShiMature()
     {
-        xiHongShiMature.SetActive(value: true);
+        xiHongShiMature.SetActive(true);
     }
 
     public void QieZiMature()
     {
-        qieZiMature.SetActive(value: true);
+        qieZiMature.SetActive(true);
     }
 
     public void YvMiMature()
     {
-        yvMiMature.SetActive(value: true);
+        yvMiMature.SetActive(true);
     }
 
     public void BaiCaiMature()
     {
-        baiCaiMature.SetActive(value: true);
+        baiCaiMature.SetActive(true);
     }
 
     public void HuLuoBoMature()
     {
-        huLuoBoMature.SetActive(value: true);
+        huLuoBoMature.SetActive(true);
     }
 
     public void FishMature()
     {
-        fishMature.SetActive(value: true);
+        fishMature.SetActive(true);
     }
 
     public void ChickenMature()
     {
-        chickenMature.SetActive(value: true);
+        chickenMature.SetActive(true);
     }
 
     public void SheepMature()
     {
-        sheepMature.SetActive(value: true);
+        sheepMature.SetActive(true);
     }
 
     /// <summary>
@@ -479,11 +479,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            nanGuaManure.SetActive(value: true);
+            nanGuaManure.SetActive(true);
         }
         else
         {
-            nanGuaManure.SetActive(value: false);
+            nanGuaManure.SetActive(false);
         }
     }
 
@@ -491,11 +491,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            xiHongShiManure.SetActive(value: true);
+            xiHongShiManure.SetActive(true);
         }
         else
         {
-            xiHongShiManure.SetActive(value: false);
+            xiHongShiManure.SetActive(false);
         }
     }
 
@@ -503,11 +503,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            qieZiManure.SetActive(value: true);
+            qieZiManure.SetActive(true);
         }
         else
         {
-            qieZiManure.SetActive(value: false);
+            qieZiManure.SetActive(false);
         }
     }
 
@@ -515,11 +515,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            yvMiManure.SetActive(value: true);
+            yvMiManure.SetActive(true);
         }
         else
         {
-            yvMiManure.SetActive(value: false);
+            yvMiManure.SetActive(false);
         }
     }
 
@@ -527,11 +527,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            baiCaiManure.SetActive(value: true);
+            baiCaiManure.SetActive(true);
         }
         else
         {
-            baiCaiManure.SetActive(value: false);
+            baiCaiManure.SetActive(false);
         }
     }
 
@@ -539,11 +539,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            huLuoBoManure.SetActive(value: true);
+            huLuoBoManure.SetActive(true);
         }
         else
         {
-            huLuoBoManure.SetActive(value: false);
+            huLuoBoManure.SetActive(false);
         }
     }
 
@@ -551,11 +551,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            fishManure.SetActive(value: true);
+            fishManure.SetActive(true);
         }
         else
         {
-            fishManure.SetActive(value: false);
+            fishManure.SetActive(false);
         }
     }
 
@@ -563,11 +563,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            chickenManure.SetActive(value: true);
+            chickenManure.SetActive(true);
         }
         else
         {
-            chickenManure.SetActive(value: false);
+            chickenManure.SetActive(false);
         }
     }
 
@@ -575,11 +575,11 @@ public class sow : MonoBehaviour
     {
         if (num == 1)
         {
-            sheepManure.SetActive(value: true);
+            sheepManure.SetActive(true);
         }
         else
         {
-            sheepManure.SetActive(value: false);
+            sheepManure.SetActive(false);
         }
     }
 
@@ -589,65 +589,65 @@ public class sow : MonoBehaviour
     /// </summary>
     public void QieZiBtn()
     {
-        qieZiMature.SetActive(value: false);
-        qieZibubbles.SetActive(value: true);
-        qieZiProduction.SetActive(value: false);
+        qieZiMature.SetActive(false);
+        qieZibubbles.SetActive(true);
+        qieZiProduction.SetActive(false);
     }
 
     public void XiHongShiBtn()
     {
-        xiHongShiMature.SetActive(value: false);
-        xiHongShibubbles.SetActive(value: true);
-        xiHongShiProduction.SetActive(value: false);
+        xiHongShiMature.SetActive(false);
+        xiHongShibubbles.SetActive(true);
+        xiHongShiProduction.SetActive(false);
     }
 
     public void HuLuoBoBtn()
     {
-        huLuoBoMature.SetActive(value: false);
-        huLuoBobubbles.SetActive(value: true);
-        huLuoBoProduction.SetActive(value: false);
+        huLuoBoMature.SetActive(false);
+        huLuoBobubbles.SetActive(true);
+        huLuoBoProduction.SetActive(false);
     }
 
     public void NanGuaBtn()
     {
-        nanGuaMature.SetActive(value: false);
-        nanGuabubbles.SetActive(value: true);
-        nanGuaProduction.SetActive(value: false);
+        nanGuaMature.SetActive(false);
+        nanGuabubbles.SetActive(true);
+        nanGuaProduction.SetActive(false);
     }
 
     public void BaiCaiBtn()
     {
-        baiCaiMature.SetActive(value: false);
-        baiCaibubbles.SetActive(value: true);
-        baiCaiProduction.SetActive(value: false);
+        baiCaiMature.SetActive(false);
+        baiCaibubbles.SetActive(true);
+        baiCaiProduction.SetActive(false);
     }
 
     public void YvMiBtn()
     {
-        yvMiMature.SetActive(value: false);
-        yvMibubbles.SetActive(value: true);
-        yvMiProduction.SetActive(value: false);
+        yvMiMature.SetActive(false);
+        yvMibubbles.SetActive(true);
+        yvMiProduction.SetActive(false);
     }
 
     public void SheepBtn()
     {
-        sheepMature.SetActive(value: false);
-        sheepbubbles.SetActive(value: true);
-        sheepProduction.SetActive(value: false);
+        sheepMature.SetActive(false);
+        sheepbubbles.SetActive(true);
+        sheepProduction.SetActive(false);
     }
 
     public void ChickenBtn()
     {
-        chickenMature.SetActive(value: false);
-        chickenbubbles.SetActive(value: true);
-        chickenProduction.SetActive(value: false);
+        chickenMature.SetActive(false);
+        chickenbubbles.SetActive(true);
+        chickenProduction.SetActive(false);
     }
 
     public void FishBtn()
     {
-        fishMature.SetActive(value: false);
-        fishbubbles.SetActive(value: true);
-        fishProduction.SetActive(value: false);
+        fishMature.SetActive(false);
+        fishbubbles.SetActive(true);
+        fishProduction.SetActive(false);
     }
 
     /// <summary>
@@ -659,207 +659,207 @@ public class sow : MonoBehaviour
     {
         if (TestWeb.BCField == 3)
         {
-            baiCaiProduction.SetActive(value: true);
-            baiCaibubbles.SetActive(value: false);
+            baiCaiProduction.SetActive(true);
+            baiCaibubbles.SetActive(false);
         }
 
         if (TestWeb.BCField == 4)
         {
-            baiCaiProduction.SetActive(value: true);
-            baiCaiMature.SetActive(value: true);
-            baiCaibubbles.SetActive(value: false);
+            baiCaiProduction.SetActive(true);
+            baiCaiMature.SetActive(true);
+            baiCaibubbles.SetActive(false);
         }
 
         // State 2 does not touch lockImage or bubbles, so a plot that is locked in the scene stays
         // locked.
         if (TestWeb.BCField == 2)
         {
-            baiCaiProduction.SetActive(value: false);
-            baiCaibubbles.SetActive(value: true);
+            baiCaiProduction.SetActive(false);
+            baiCaibubbles.SetActive(true);
         }
 
         if (TestWeb.NGField == 3)
         {
-            nanGuaProduction.SetActive(value: true);
-            nanGuabubbles.SetActive(value: false);
-            lockImage[3].SetActive(value: false);
-            bubbles[3].SetActive(value: false);
+            nanGuaProduction.SetActive(true);
+            nanGuabubbles.SetActive(false);
+            lockImage[3].SetActive(false);
+            bubbles[3].SetActive(false);
         }
 
         if (TestWeb.NGField == 4)
         {
-            nanGuaProduction.SetActive(value: true);
-            nanGuaMature.SetActive(value: true);
-            nanGuabubbles.SetActive(value: false);
-            lockImage[3].SetActive(value: false);
-            bubbles[3].SetActive(value: false);
+            nanGuaProduction.SetActive(true);
+            nanGuaMature.SetActive(true);
+            nanGuabubbles.SetActive(false);
+            lockImage[3].SetActive(false);
+            bubbles[3].SetActive(false);
         }
 
         if (TestWeb.NGField == 2)
         {
-            nanGuaProduction.SetActive(value: false);
-            nanGuabubbles.SetActive(value: true);
+            nanGuaProduction.SetActive(false);
+            nanGuabubbles.SetActive(true);
         }
 
         if (TestWeb.XHSField == 3)
         {
-            xiHongShiProduction.SetActive(value: true);
-            xiHongShibubbles.SetActive(value: false);
-            lockImage[1].SetActive(value: false);
-            bubbles[1].SetActive(value: false);
+            xiHongShiProduction.SetActive(true);
+            xiHongShibubbles.SetActive(false);
+            lockImage[1].SetActive(false);
+            bubbles[1].SetActive(false);
         }
 
         if (TestWeb.XHSField == 4)
         {
-            xiHongShiProduction.SetActive(value: true);
-            xiHongShiMature.SetActive(value: true);
-            xiHongShibubbles.SetActive(value: false);
-            lockImage[1].SetActive(value: false);
-            bubbles[1].SetActive(value: false);
+            xiHongShiProduction.SetActive(true);
+            xiHongShiMature.SetActive(true);
+            xiHongShibubbles.SetActive(false);
+            lockImage[1].SetActive(false);
+            bubbles[1].SetActive(false);
         }
 
         if (TestWeb.XHSField == 2)
         {
-            xiHongShiProduction.SetActive(value: false);
-            xiHongShibubbles.SetActive(value: true);
+            xiHongShiProduction.SetActive(false);
+            xiHongShibubbles.SetActive(true);
         }
 
         if (TestWeb.QZField == 3)
         {
-            qieZiProduction.SetActive(value: true);
-            qieZibubbles.SetActive(value: false);
-            lockImage[2].SetActive(value: false);
-            bubbles[2].SetActive(value: false);
+            qieZiProduction.SetActive(true);
+            qieZibubbles.SetActive(false);
+            lockImage[2].SetActive(false);
+            bubbles[2].SetActive(false);
         }
 
         if (TestWeb.QZField == 4)
         {
-            qieZiProduction.SetActive(value: true);
-            qieZiMature.SetActive(value: true);
-            qieZibubbles.SetActive(value: false);
-            lockImage[2].SetActive(value: false);
-            bubbles[2].SetActive(value: false);
+            qieZiProduction.SetActive(true);
+            qieZiMature.SetActive(true);
+            qieZibubbles.SetActive(false);
+            lockImage[2].SetActive(false);
+            bubbles[2].SetActive(false);
         }
 
         if (TestWeb.QZField == 2)
         {
-            qieZiProduction.SetActive(value: false);
-            qieZibubbles.SetActive(value: true);
+            qieZiProduction.SetActive(false);
+            qieZibubbles.SetActive(true);
         }
 
         if (TestWeb.YMField == 3)
         {
-            yvMiProduction.SetActive(value: true);
-            yvMibubbles.SetActive(value: false);
-            lockImage[4].SetActive(value: false);
-            bubbles[4].SetActive(value: false);
+            yvMiProduction.SetActive(true);
+            yvMibubbles.SetActive(false);
+            lockImage[4].SetActive(false);
+            bubbles[4].SetActive(false);
         }
 
         if (TestWeb.YMField == 4)
         {
-            yvMiProduction.SetActive(value: true);
-            yvMiMature.SetActive(value: true);
-            yvMibubbles.SetActive(value: false);
-            lockImage[4].SetActive(value: false);
-            bubbles[4].SetActive(value: false);
+            yvMiProduction.SetActive(true);
+            yvMiMature.SetActive(true);
+            yvMibubbles.SetActive(false);
+            lockImage[4].SetActive(false);
+            bubbles[4].SetActive(false);
         }
 
         if (TestWeb.YMField == 2)
         {
-            yvMiProduction.SetActive(value: false);
-            yvMibubbles.SetActive(value: true);
+            yvMiProduction.SetActive(false);
+            yvMibubbles.SetActive(true);
         }
 
         if (TestWeb.HLBField == 3)
         {
-            huLuoBoProduction.SetActive(value: true);
-            huLuoBobubbles.SetActive(value: false);
-            lockImage[0].SetActive(value: false);
-            bubbles[0].SetActive(value: false);
+            huLuoBoProduction.SetActive(true);
+            huLuoBobubbles.SetActive(false);
+            lockImage[0].SetActive(false);
+            bubbles[0].SetActive(false);
         }
 
         if (TestWeb.HLBField == 4)
         {
-            huLuoBoProduction.SetActive(value: true);
-            huLuoBoMature.SetActive(value: true);
-            huLuoBobubbles.SetActive(value: false);
-            lockImage[0].SetActive(value: false);
-            bubbles[0].SetActive(value: false);
+            huLuoBoProduction.SetActive(true);
+            huLuoBoMature.SetActive(true);
+            huLuoBobubbles.SetActive(false);
+            lockImage[0].SetActive(false);
+            bubbles[0].SetActive(false);
         }
 
         if (TestWeb.HLBField == 2)
         {
-            huLuoBoProduction.SetActive(value: false);
-            huLuoBobubbles.SetActive(value: true);
+            huLuoBoProduction.SetActive(false);
+            huLuoBobubbles.SetActive(true);
         }
 
         if (TestWeb.YVField == 3)
         {
-            fishProduction.SetActive(value: true);
-            fishbubbles.SetActive(value: false);
-            lockImage[7].SetActive(value: false);
-            bubbles[7].SetActive(value: false);
+            fishProduction.SetActive(true);
+            fishbubbles.SetActive(false);
+            lockImage[7].SetActive(false);
+            bubbles[7].SetActive(false);
         }
 
         if (TestWeb.YVField == 4)
         {
-            fishProduction.SetActive(value: true);
-            fishMature.SetActive(value: true);
-            fishbubbles.SetActive(value: false);
-            lockImage[7].SetActive(value: false);
-            bubbles[7].SetActive(value: false);
+            fishProduction.SetActive(true);
+            fishMature.SetActive(true);
+            fishbubbles.SetActive(false);
+            lockImage[7].SetActive(false);
+            bubbles[7].SetActive(false);
         }
 
         if (TestWeb.YVField == 2)
         {
-            fishProduction.SetActive(value: false);
-            fishbubbles.SetActive(value: true);
+            fishProduction.SetActive(false);
+            fishbubbles.SetActive(true);
         }
 
         if (TestWeb.JIField == 3)
         {
-            chickenProduction.SetActive(value: true);
-            chickenbubbles.SetActive(value: false);
-            lockImage[5].SetActive(value: false);
-            bubbles[5].SetActive(value: false);
+            chickenProduction.SetActive(true);
+            chickenbubbles.SetActive(false);
+            lockImage[5].SetActive(false);
+            bubbles[5].SetActive(false);
         }
 
         if (TestWeb.JIField == 4)
         {
-            chickenProduction.SetActive(value: true);
-            chickenMature.SetActive(value: true);
-            chickenbubbles.SetActive(value: false);
-            lockImage[5].SetActive(value: false);
-            bubbles[5].SetActive(value: false);
+            chickenProduction.SetActive(true);
+            chickenMature.SetActive(true);
+            chickenbubbles.SetActive(false);
+            lockImage[5].SetActive(false);
+            bubbles[5].SetActive(false);
         }
 
         if (TestWeb.JIField == 2)
         {
-            chickenProduction.SetActive(value: false);
-            chickenbubbles.SetActive(value: true);
+            chickenProduction.SetActive(false);
+            chickenbubbles.SetActive(true);
         }
 
         if (TestWeb.YANGField == 3)
         {
-            sheepProduction.SetActive(value: true);
-            sheepbubbles.SetActive(value: false);
-            lockImage[6].SetActive(value: false);
-            bubbles[6].SetActive(value: false);
+            sheepProduction.SetActive(true);
+            sheepbubbles.SetActive(false);
+            lockImage[6].SetActive(false);
+            bubbles[6].SetActive(false);
         }
 
         if (TestWeb.YANGField == 4)
         {
-            sheepProduction.SetActive(value: true);
-            sheepMature.SetActive(value: true);
-            sheepbubbles.SetActive(value: false);
-            lockImage[6].SetActive(value: false);
-            bubbles[6].SetActive(value: false);
+            sheepProduction.SetActive(true);
+            sheepMature.SetActive(true);
+            sheepbubbles.SetActive(false);
+            lockImage[6].SetActive(false);
+            bubbles[6].SetActive(false);
         }
 
         if (TestWeb.YANGField == 2)
         {
-            sheepProduction.SetActive(value: false);
-            sheepbubbles.SetActive(value: true);
+            sheepProduction.SetActive(false);
+            sheepbubbles.SetActive(true);
         }
     }
 }
