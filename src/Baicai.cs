@@ -23,7 +23,7 @@ public class Baicai : MonoBehaviour
     public int sliderNumber;
     public Slider slider;
     //用来判断生长时间是否发生了变化，如果发生了变化则修改Slider的最大值
-    int A;
+    int lastGrowTime;
     void Awake()
     {
 
@@ -71,11 +71,11 @@ public class Baicai : MonoBehaviour
     }
     void Update()
     {
-        // A starts at 0, so when "BCTime" is unset this never fires and the 60-second fallback
+        // lastGrowTime starts at 0, so when "BCTime" is unset this never fires and the 60-second fallback
         // from Start is kept.
-        if (A != PlayerPrefs.GetInt("BCTime"))
+        if (lastGrowTime != PlayerPrefs.GetInt("BCTime"))
         {
-            A = PlayerPrefs.GetInt("BCTime");
+            lastGrowTime = PlayerPrefs.GetInt("BCTime");
             growTime = PlayerPrefs.GetInt("BCTime");
 
             slider.maxValue = growTime;

@@ -20,13 +20,13 @@ public class HuLuoBo : MonoBehaviour
     public int countdownStart = 0;
     public Slider slider;
     //用来判断生长时间是否发生了变化，如果发生了变化则修改Slider的最大值
-    int A;
+    int lastGrowTime;
     private void Update()
     {
-        // A starts at 0, so an unset "HLBTime" leaves the 60-second fallback set in Awake.
-        if (A != PlayerPrefs.GetInt("HLBTime"))
+        // lastGrowTime starts at 0, so an unset "HLBTime" leaves the 60-second fallback set in Awake.
+        if (lastGrowTime != PlayerPrefs.GetInt("HLBTime"))
         {
-            A = PlayerPrefs.GetInt("HLBTime");
+            lastGrowTime = PlayerPrefs.GetInt("HLBTime");
             growTime = PlayerPrefs.GetInt("HLBTime");
             slider.maxValue = growTime;
         }

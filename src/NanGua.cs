@@ -24,14 +24,14 @@ public class NanGua : MonoBehaviour
     /// <summary>
     /// Last seen value of "NGTime"; Update reloads growTime only when the pref changes.
     /// </summary>
-    private int A = 0;
+    private int lastGrowTime = 0;
     void Update()
     {
-        // A pref of 0 matches the initial A, so Update never picks it up, and the 60-second
+        // A pref of 0 matches the initial lastGrowTime, so Update never picks it up, and the 60-second
         // default set in Awake stays in force.
-        if (A != PlayerPrefs.GetInt("NGTime"))
+        if (lastGrowTime != PlayerPrefs.GetInt("NGTime"))
         {
-            A = PlayerPrefs.GetInt("NGTime");
+            lastGrowTime = PlayerPrefs.GetInt("NGTime");
             growTime = PlayerPrefs.GetInt("NGTime");
 
             slider.maxValue = growTime;

@@ -19,13 +19,13 @@ public class QieZi : MonoBehaviour
     private int growTime = 3600;//生长时长（秒）
     private int speedupTime = 600;//加速时长（秒）
 
-    private int A = 0;
+    private int lastGrowTime = 0;
     void Update()
     {
-        // A pref of 0 is never applied here, because A also starts at 0.
-        if (A != PlayerPrefs.GetInt("QZTime"))
+        // A pref of 0 is never applied here, because lastGrowTime also starts at 0.
+        if (lastGrowTime != PlayerPrefs.GetInt("QZTime"))
         {
-            A = PlayerPrefs.GetInt("QZTime");
+            lastGrowTime = PlayerPrefs.GetInt("QZTime");
             growTime = PlayerPrefs.GetInt("QZTime");
 
             slider.maxValue = growTime;

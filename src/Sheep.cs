@@ -22,7 +22,7 @@ public class Sheep : MonoBehaviour
     public int sliderNumber;
     public Slider slider;
     //用来判断生长时间是否发生了变化，如果发生了变化则修改Slider的最大值
-    int A;
+    int lastGrowTime;
     void Start()
     {
         //获取成长速度
@@ -61,9 +61,9 @@ public class Sheep : MonoBehaviour
     }
     void Update()
     {
-        if (A != PlayerPrefs.GetInt("YangTime"))
+        if (lastGrowTime != PlayerPrefs.GetInt("YangTime"))
         {
-            A = PlayerPrefs.GetInt("YangTime");
+            lastGrowTime = PlayerPrefs.GetInt("YangTime");
             growTime = PlayerPrefs.GetInt("YangTime");
 
             slider.maxValue = growTime;

@@ -23,13 +23,13 @@ public class XiHongShi : MonoBehaviour
     /// </summary>
     private int speedupTime = 600;//加速时长（秒）
 
-    private int A = 0;
+    private int lastGrowTime = 0;
     void Update()
     {
-        // A value of 0 is never applied, because A also starts at 0.
-        if (A != PlayerPrefs.GetInt("XHSTime"))
+        // A value of 0 is never applied, because lastGrowTime also starts at 0.
+        if (lastGrowTime != PlayerPrefs.GetInt("XHSTime"))
         {
-            A = PlayerPrefs.GetInt("XHSTime");
+            lastGrowTime = PlayerPrefs.GetInt("XHSTime");
             growTime = PlayerPrefs.GetInt("XHSTime");
             slider.maxValue = growTime;
         }

@@ -13,7 +13,7 @@ public class YvMi : MonoBehaviour
 {
     private int growTime = 3600;
     private int speedupTime = 600;
-    private int nowTime;
+    private int lastGrowTime;
     public Text countDownText;
     public int countdownStart;
     public Slider slider;
@@ -22,10 +22,10 @@ public class YvMi : MonoBehaviour
     {
         #region 进度条赋值
         // Re-reads the configured grow time every frame so a changed "YMTime" value resizes the
-        // bar. Without the nowTime check, maxValue would be reassigned each frame.
-        if (nowTime != PlayerPrefs.GetInt("YMTime"))
+        // bar. Without the lastGrowTime check, maxValue would be reassigned each frame.
+        if (lastGrowTime != PlayerPrefs.GetInt("YMTime"))
         {
-            nowTime = PlayerPrefs.GetInt("YMTime");
+            lastGrowTime = PlayerPrefs.GetInt("YMTime");
             growTime = PlayerPrefs.GetInt("YMTime");
             slider.maxValue = growTime;
         }
