@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Debris : MonoBehaviour {
     private int random42;
 
-    private bool i;
+    private bool found;
 
     public List<int> randomShuZu=new List<int>();
 
@@ -174,12 +174,12 @@ public class Debris : MonoBehaviour {
 
             // Rerolls until it finds an index not drawn before; the 20 draws a day never use up
             // the range, as a new day clears the drawn list.
-            while (!i)
+            while (!found)
             {
                 if (randomShuZu.Contains(PlayerPrefs.GetInt("rad" + num)) == false)
                 {
                     randomShuZu.Add(PlayerPrefs.GetInt("rad" + num));
-                    i = true;
+                    found = true;
 
                     break;
                 }
@@ -188,12 +188,12 @@ public class Debris : MonoBehaviour {
                     random42 = Random.Range(0, 42);
                     PlayerPrefs.SetInt("rad" + num, random42);
 
-                    i = false;
+                    found = false;
                 }
 
             }
             // Resets the shared flag so the next draw enters its loop.
-            i = false;
+            found = false;
                 if (PlayerPrefs.GetInt("rad" + num) < 3)
                 {
                     baicai.SetActive(true);
@@ -265,12 +265,12 @@ public class Debris : MonoBehaviour {
 
         PlayerPrefs.SetInt("rad" + num, random42);
 
-        while (!i)
+        while (!found)
         {
             if (randomShuZu.Contains(PlayerPrefs.GetInt("rad" + num)) == false)
             {
                 randomShuZu.Add(PlayerPrefs.GetInt("rad" + num));
-                i = true;
+                found = true;
 
                 break;
             }
@@ -279,11 +279,11 @@ public class Debris : MonoBehaviour {
                 random42 = Random.Range(10, 42);
                 PlayerPrefs.SetInt("rad" + num, random42);
 
-                i = false;
+                found = false;
             }
 
         }
-        i = false;
+        found = false;
         if (PlayerPrefs.GetInt("rad" + num) < 3)
         {
             baicai.SetActive(true);

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class network : MonoBehaviour
 {
-    bool bo = false;
+    bool wasOffline = false;
     // Update is called once per frame
     void Update()
     {
@@ -11,20 +11,20 @@ public class network : MonoBehaviour
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             Debug.Log("无网络");
-            bo = true;
+            wasOffline = true;
             Time.timeScale = 0;
             
         }
         else
         {
-            if(bo == true)
+            if(wasOffline == true)
             {
                 Debug.Log("有网络");
                 // On reconnect scene 0 is reloaded and time restored; the flag makes this happen
                 // once per outage, not every online frame.
                 SceneManager.LoadScene(0);
                 Time.timeScale = 1;
-                bo = false;
+                wasOffline = false;
             }
             
         }
