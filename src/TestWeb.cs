@@ -68,23 +68,23 @@ public class TestWeb : MonoBehaviour
         GetComponent<Test>().NZWTime();//作物下载
 
     }
-    public void MoneyUpdate(int A)
+    public void MoneyUpdate(int amount)
     {
-        StartCoroutine(PostGold(A));
+        StartCoroutine(PostGold(amount));
 
     }
-    public void ManureUpdate(int A)
+    public void ManureUpdate(int amount)
     {
-        StartCoroutine(PostManure(A));
+        StartCoroutine(PostManure(amount));
     }
-    public void DaysUpdate(int A)
+    public void DaysUpdate(int amount)
     {
-        StartCoroutine(PostDays(A));
+        StartCoroutine(PostDays(amount));
     }
     //更新土地状态
-    public void UpDatePostField(int A, int B)
+    public void UpDatePostField(int productId, int status)
     {
-        StartCoroutine(PostField(A, B));
+        StartCoroutine(PostField(productId, status));
     }
     public void PlayerProductUpdate(int productId, int quantity)
     {
@@ -98,9 +98,9 @@ public class TestWeb : MonoBehaviour
     {
         StartCoroutine(GetSprite());
     }
-    public void ScarecrowUpdate(int A)
+    public void ScarecrowUpdate(int quantity)
     {
-        StartCoroutine(Postscarecrow(A));
+        StartCoroutine(Postscarecrow(quantity));
     }
     void Update()
     {
@@ -135,13 +135,13 @@ public class TestWeb : MonoBehaviour
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
         Debug.Log("更新土地参数: openid=" + openid + ",productId=" + productId + ",status=" + status);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("timestamp", time.ToString());
-        wWWForm.AddField("productId", productId);
-        wWWForm.AddField("status", status);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        WWWForm form = new WWWForm();
+        form.AddField("openid", openid);
+        form.AddField("token", token);
+        form.AddField("timestamp", time.ToString());
+        form.AddField("productId", productId);
+        form.AddField("status", status);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -275,27 +275,26 @@ public class TestWeb : MonoBehaviour
             JsonData j = JsonMapper.ToObject(www.downloadHandler.text);
             if (j["isSuccess"].IsBoolean && (bool)j["isSuccess"])
             {
-                int a = (int)j["data"];
-                GetComponent<Manure>().manureNum = a;
+                GetComponent<Manure>().manureNum = (int)j["data"];
             }
         }
     }
     //POST提交肥料数量
-    IEnumerator PostManure(int i)
+    IEnumerator PostManure(int amount)
     {
         var url =serverUrl+ "api/game_fertilizer";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("timestamp", time.ToString());
-        int manure = GetComponent<Manure>().manureNum + i;
+        WWWForm form = new WWWForm();
+        form.AddField("openid", openid);
+        form.AddField("token", token);
+        form.AddField("timestamp", time.ToString());
+        int manure = GetComponent<Manure>().manureNum + amount;
         GetComponent<Manure>().manureNum = manure;
-        wWWForm.AddField("quantity", manure);
+        form.AddField("quantity", manure);
         Debug.Log("更新土地参数: openid=" + openid + ",quantity=" + manure);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -341,7 +340,7 @@ public class TestWeb : MonoBehaviour
         }
     }
     //更改金币
-    IEnumerator PostGold(int i)
+    IEnumerator PostGold(int amount)
     {
         while (!goldLoaded)//总数要从服务器金币算起
             yield return null;
@@ -349,15 +348,15 @@ public class TestWeb : MonoBehaviour
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("timestamp", time.ToString());
-        int Mon = money + i;
+        WWWForm form = new WWWForm();
+        form.AddField("openid", openid);
+        form.AddField("token", token);
+        form.AddField("timestamp", time.ToString());
+        int Mon = money + amount;
         money = Mon;
-        wWWForm.AddField("quantity", Mon);
+        form.AddField("quantity", Mon);
         Debug.Log("更新金币参数: openid=" + openid + ",quantity=" + Mon);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -403,20 +402,20 @@ public class TestWeb : MonoBehaviour
         }
     }
     //POST连续登陆天数
-    IEnumerator PostDays(int A)
+    IEnumerator PostDays(int amount)
     {
         var url =serverUrl+ "api/game_signin";
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("timestamp", time.ToString());
-        GetComponent<DailyTask>().signinDay += A;
-        wWWForm.AddField("days", GetComponent<DailyTask>().signinDay);
+        WWWForm form = new WWWForm();
+        form.AddField("openid", openid);
+        form.AddField("token", token);
+        form.AddField("timestamp", time.ToString());
+        GetComponent<DailyTask>().signinDay += amount;
+        form.AddField("days", GetComponent<DailyTask>().signinDay);
         Debug.Log("更新天数参数: openid=" + openid + ",quantity=" + GetComponent<DailyTask>().signinDay);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -438,14 +437,14 @@ public class TestWeb : MonoBehaviour
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("timestamp", time.ToString());
-        wWWForm.AddField("productId", productId);
-        wWWForm.AddField("quantity", quantity);
+        WWWForm form = new WWWForm();
+        form.AddField("token", token);
+        form.AddField("openid", openid);
+        form.AddField("timestamp", time.ToString());
+        form.AddField("productId", productId);
+        form.AddField("quantity", quantity);
         Debug.Log("更新库存参数: openid=" + openid + ",productId=" + productId + ",quantity=" + quantity);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -467,8 +466,8 @@ public class TestWeb : MonoBehaviour
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        int productId = 1;
-        url = url + "openid=" + openid + "&token=" + token + "&timestamp=" + time + "&productType=" + productId;
+        int productType = 1;
+        url = url + "openid=" + openid + "&token=" + token + "&timestamp=" + time + "&productType=" + productType;
         Debug.Log("获取库存url" + url);
         UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
@@ -503,13 +502,13 @@ public class TestWeb : MonoBehaviour
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("timestamp", time.ToString());
-        wWWForm.AddField("productId", productId);
-        wWWForm.AddField("quantity", quantity);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        WWWForm form = new WWWForm();
+        form.AddField("token", token);
+        form.AddField("openid", openid);
+        form.AddField("timestamp", time.ToString());
+        form.AddField("productId", productId);
+        form.AddField("quantity", quantity);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -531,8 +530,8 @@ public class TestWeb : MonoBehaviour
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        int productId = 2;
-        url = url + "openid=" + openid + "&token=" + token + "&timestamp=" + time + "&productType=" + productId;
+        int productType = 2;
+        url = url + "openid=" + openid + "&token=" + token + "&timestamp=" + time + "&productType=" + productType;
         Debug.Log(url);
         UnityWebRequest www = UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
@@ -570,12 +569,12 @@ public class TestWeb : MonoBehaviour
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
         Debug.Log(url);
         Debug.Log("time=" + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("timestamp", time.ToString());
-        wWWForm.AddField("name", "farmer");
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        WWWForm form = new WWWForm();
+        form.AddField("openid", openid);
+        form.AddField("token", token);
+        form.AddField("timestamp", time.ToString());
+        form.AddField("name", "farmer");
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
@@ -596,12 +595,12 @@ public class TestWeb : MonoBehaviour
         var openid = OpenID;
         var time = GetTime();
         var token = SHA1Encryption("YOUR_TOKEN_SALT" + openid + time);
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("token", token);
-        wWWForm.AddField("openid", openid);
-        wWWForm.AddField("timestamp", time.ToString());
-        wWWForm.AddField("quantity", quantity);
-        UnityWebRequest www = UnityWebRequest.Post(url, wWWForm);
+        WWWForm form = new WWWForm();
+        form.AddField("token", token);
+        form.AddField("openid", openid);
+        form.AddField("timestamp", time.ToString());
+        form.AddField("quantity", quantity);
+        UnityWebRequest www = UnityWebRequest.Post(url, form);
         yield return www.SendWebRequest();//延迟函数
         if (www.isHttpError || www.isNetworkError)
         {//连接错误  或者http错误 返回当前的错误信息
