@@ -27,7 +27,7 @@ public class DayTask : MonoBehaviour
     /// </summary>
     void Update()
     {
-        test();//每日任务数值   0/次
+        ShowTaskProgress();//每日任务数值   0/次
         DifferenceDay();  //天数相差多少
         DifferenceMonth();//月份相差多少
         DifferenceYear();//年份相差多少
@@ -197,7 +197,7 @@ public class DayTask : MonoBehaviour
         }
     }
     //--------------------任务进度更新显示
-    void test()
+    void ShowTaskProgress()
     {
         for(int i = 0; i <= 4; i++)
         {

@@ -50,7 +50,7 @@ public class Selling : MonoBehaviour
 
     /// <summary>
     /// Indexed by item in field order, cabbage 0 through fish 8, so it needs at least nine entries
-    /// or Test throws.
+    /// or ShowStock throws.
     /// </summary>
     public GameObject[] suiPianImage;
 
@@ -66,7 +66,7 @@ public class Selling : MonoBehaviour
         // Runs every frame, so every label, sprite and fragment marker always reflects current
         // stock without any refresh call.
         GetComponent<Warehouse>().Geng();
-        Test();
+        ShowStock();
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public class Selling : MonoBehaviour
     /// is 5; after it the threshold is 10, and the flag picks between the fragment look and the
     /// exchange look.
     /// </summary>
-    void Test()
+    void ShowStock()
     {
         textBaiCai.text = Warehouse.baiCaiZiNumber.ToString();
         textHuLuoBo.text = Warehouse.huLuoBoNumber.ToString();

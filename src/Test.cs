@@ -18,7 +18,7 @@ using UnityEngine.UI;
 public class Test : MonoBehaviour
 {
     public string serverUrl = "http://203.0.113.10:8989/";//表格服务器地址
-    private List<Cropprices> Cropprices1 = new List<Cropprices>();
+    private List<Cropprices> croppricesList = new List<Cropprices>();
 
     /// <summary>
     /// This list is static and is only ever appended to, so calling NZWTime twice adds the table
@@ -72,9 +72,9 @@ public class Test : MonoBehaviour
         }
 
         // This loop runs the same tier search over the price table but stores nothing.
-        for (int j = 0; j < Cropprices1.Count; j++)
+        for (int j = 0; j < croppricesList.Count; j++)
         {
-            if (TestWeb.BCnum1 <= Cropprices1[j].Quantity || TestWeb.BCnum1 > Cropprices1[Cropprices1.Count - 1].Quantity)
+            if (TestWeb.BCnum1 <= croppricesList[j].Quantity || TestWeb.BCnum1 > croppricesList[croppricesList.Count - 1].Quantity)
             {
                 break;
             }
@@ -298,7 +298,7 @@ public class Test : MonoBehaviour
                 cropprices.Jisellingprice = array[i].Split(',')[7];
                 cropprices.Yangsellingprice = array[i].Split(',')[8];
                 cropprices.Yusellingprice = array[i].Split(',')[9];
-                Cropprices1.Add(cropprices);
+                croppricesList.Add(cropprices);
             }
         }
     }
