@@ -27,7 +27,7 @@ public class ReQiBall : MonoBehaviour
         // Counts daily task 1 and stores it under the key "EverydayNum[1]", built by string
         // concatenation, so the key text must match where DailyTask reads it.
         DailyTask.m_instance.EverydayNum[1]++;
-        DailyTask.m_instance.Everydaysliders[1].value = (float)DailyTask.m_instance.EverydayNum[1];
+        DailyTask.m_instance.Everydaysliders[1].value = DailyTask.m_instance.EverydayNum[1];
         PlayerPrefs.SetInt("EverydayNum[" + 1 + "]", DailyTask.m_instance.EverydayNum[1]);
         KongTouWuZi.SetActive(true);
         ReQiBallGameObject.SetActive(false);
