@@ -28,11 +28,10 @@ public static class GameUtil
 
     public static Vector2 ConvertSize(Vector2 origin)
     {
-        var width = Screen.width * origin.x / 1080;
-        var height = Screen.height * origin.y / 1920;
+        var width = Screen.width * origin.x / LocalGlobalSetting.SCENE_WIDTH;
+        var height = Screen.height * origin.y / LocalGlobalSetting.SCENE_HEIGHT;
 
-        var size = new Vector2(width, height);
-        return size;
+        return new Vector2(width, height);
     }
 
     public static string GetUUID()
@@ -68,9 +67,7 @@ public static class GameUtil
     
     public static string GetDeviceIdfa()
     {
-        var keyValue = GameUtil.GetUUID();
-        var idfaValue = androidHelper.CallStatic<string>("GetDeviceId", androidContext);
-        return idfaValue;
+        return androidHelper.CallStatic<string>("GetDeviceId", androidContext);
     }
 
     public static float GetScaleFactor()
@@ -295,8 +292,7 @@ public static class GameUtil
             var pi = ty.GetField(fieldName, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             if (pi != null)
             {
-                var v = (T) pi.GetRawConstantValue();
-                return v;
+                return (T) pi.GetRawConstantValue();
             }
         }
 
@@ -813,13 +809,13 @@ public static class GameUtil
 
         public static string GetTimeStrToMMSS(int time)
         {
-            int h = time / 600;
-            time -= h * 600;
-            int m = time / TOTAL_MINUTE_SECOND;
-            time -= m * TOTAL_MINUTE_SECOND;
-            int s = time / 10;
-            time -= s * 10;
-            return GameUtil.Format("{0}{1}:{2}{3}", h, m, s, time);
+            int minuteTens = time / 600;
+            time -= minuteTens * 600;
+            int minuteOnes = time / TOTAL_MINUTE_SECOND;
+            time -= minuteOnes * TOTAL_MINUTE_SECOND;
+            int secondTens = time / 10;
+            time -= secondTens * 10;
+            return GameUtil.Format("{0}{1}:{2}{3}", minuteTens, minuteOnes, secondTens, time);
         }
 
         //获得时间
@@ -827,27 +823,27 @@ public static class GameUtil
         {
             if (time > TOTAL_DAY_SECOND)
             {
-                return GameUtil.Format("{0} 天", (int) (time / TOTAL_DAY_SECOND));
+                return GameUtil.Format("{0} 天", time / TOTAL_DAY_SECOND);
             }
 
             if (time >= TOTAL_HOUR_SECOND)
             {
-                return GameUtil.Format("{0} 小时", (int) (time / TOTAL_HOUR_SECOND));
+                return GameUtil.Format("{0} 小时", time / TOTAL_HOUR_SECOND);
             }
 
-            int h = time / 600;
-            time -= h * 600;
-            int m = time / TOTAL_MINUTE_SECOND;
-            time -= m * TOTAL_MINUTE_SECOND;
-            int s = time / 10;
-            time -= s * 10;
-            if (h == 0)
+            int minuteTens = time / 600;
+            time -= minuteTens * 600;
+            int minuteOnes = time / TOTAL_MINUTE_SECOND;
+            time -= minuteOnes * TOTAL_MINUTE_SECOND;
+            int secondTens = time / 10;
+            time -= secondTens * 10;
+            if (minuteTens == 0)
             {
-                return GameUtil.Format("{0}:{1}{2}", m, s, time);
+                return GameUtil.Format("{0}:{1}{2}", minuteOnes, secondTens, time);
             }
             else
             {
-                return GameUtil.Format("{0}{1}:{2}{3}", h, m, s, time);
+                return GameUtil.Format("{0}{1}:{2}{3}", minuteTens, minuteOnes, secondTens, time);
             }
         }
 
