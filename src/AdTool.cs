@@ -252,8 +252,7 @@ public sealed class AdTool
             return true;
         }
 
-        var isTimeLimit = (Time.realtimeSinceStartup - lastShowIntTime) <= intLimitTime;
-        return isTimeLimit;
+        return (Time.realtimeSinceStartup - lastShowIntTime) <= intLimitTime;
     }
 
     /// <summary>

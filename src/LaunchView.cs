@@ -38,7 +38,7 @@ public class LaunchView : MonoBehaviour
         tween.OnUpdate(() =>
         {
             if (progressTxt != null)
-                progressTxt.text = string.Format("{0}%", ((int)curData));
+                progressTxt.text = string.Format("{0}%", curData);
             // Stores each step, so a new call interrupting this tween starts from the number on
             // screen.
             curProgress=curData;

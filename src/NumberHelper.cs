@@ -26,8 +26,7 @@ public class NumberHelper : SimpleSingleton<NumberHelper>
         if (hasSpecial)
         {
             // For example, this produces base/android/<identifier>/v<version>/filename.
-            var combine = Path.Combine(Path.Combine(Path.Combine(Path.Combine(baseUrl, platformPath), Application.identifier), string.Format("v{0}",Application.version)), filename);
-            return combine;
+            return Path.Combine(Path.Combine(Path.Combine(Path.Combine(baseUrl, platformPath), Application.identifier), string.Format("v{0}",Application.version)), filename);
         }
         else
         {
@@ -41,7 +40,7 @@ public class NumberHelper : SimpleSingleton<NumberHelper>
     /// <returns>The remote config.</returns>
     public System.Collections.IEnumerator RequestRemoteConfig(Action callback)
     {
-        GameUtil.Log($"Http RequestRemoteConfig");
+        GameUtil.Log("Http RequestRemoteConfig");
         
         // A second call made while a request is in flight ends at once and sends nothing.
         if(isRequesting){
@@ -53,8 +52,7 @@ public class NumberHelper : SimpleSingleton<NumberHelper>
         // 发送请求
         AnalyticsTool.inst.EventBuild("REMOTE_CONFIG_SEND");
 
-        string url = RemoteConfigUrl;
-        url= GetDownloadURL("android_config.json", RemoteConfigUrl,false);
+        string url = GetDownloadURL("android_config.json", RemoteConfigUrl,false);
         // A millisecond timestamp makes each URL unique, so caches cannot return an older config.
         url += "?" + GameUtil.Time.GetMillisecondsByUtcNow();
         // The placeholder is replaced after combining. For example, this gives
@@ -67,7 +65,6 @@ public class NumberHelper : SimpleSingleton<NumberHelper>
         UnityWebRequest remoteConfigRequest = UnityWebRequest.Get(url);
         // The timeout is in seconds. When it expires, error is set and the error branch runs.
         remoteConfigRequest.timeout = 10;
-        float timestart = Time.time;
 		var operation = remoteConfigRequest.SendWebRequest();
         yield return operation;
 

@@ -418,9 +418,7 @@ public class QieZi : MonoBehaviour
         dateTime = dateTime.Replace(" ", "|");
         dateTime = dateTime.Replace(":", "|");
         string[] strList = dateTime.Split('|');
-        DateTime d = new DateTime(int.Parse(strList[0]), int.Parse(strList[1]), int.Parse(strList[2]), int.Parse(strList[3]), int.Parse(strList[4]), int.Parse(strList[5]));//年月日时分秒
-
-        return d;
+        return new DateTime(int.Parse(strList[0]), int.Parse(strList[1]), int.Parse(strList[2]), int.Parse(strList[3]), int.Parse(strList[4]), int.Parse(strList[5]));//年月日时分秒
     }
 
     //时间转换方法

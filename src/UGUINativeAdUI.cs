@@ -95,8 +95,7 @@ public class UGUINativeAdUI : MonoBehaviour
     {
         // The cast avoids integer division. For example, 1536x2048 gives 0.75 and counts as a pad,
         // while 1080x1920 gives 0.5625 and does not.
-        bool isPad = (float)Screen.width / Screen.height >= 0.75f;
-        return isPad;
+        return (float)Screen.width / Screen.height >= 0.75f;
     }
     public void InitAd()
     {
@@ -112,7 +111,6 @@ public class UGUINativeAdUI : MonoBehaviour
             scale = new Vector2(Screen.width / LocalGlobalSetting.SCENE_WIDTH, Screen.height / LocalGlobalSetting.SCENE_HEIGHT);
             if (nativeAdType == NativeAdType.LevelComplete)
             {
-                var ratio = rootScale.x / rootScale.y;
                 float width = LocalGlobalSetting.SCENE_WIDTH;
                 float height = LocalGlobalSetting.SCENE_HEIGHT;
                 

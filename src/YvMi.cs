@@ -366,8 +366,7 @@ public class YvMi : MonoBehaviour
         int i_hour = int.Parse(dateTimeArr[3]);
         int i_minute = int.Parse(dateTimeArr[4]);
         int i_second = int.Parse(dateTimeArr[5]);
-        DateTime datetime = new DateTime(i_year, i_month, i_day, i_hour, i_minute, i_second);
-        return datetime;
+        return new DateTime(i_year, i_month, i_day, i_hour, i_minute, i_second);
     }
     /// <summary>
     /// Formats seconds as H:M:SS with only the seconds padded. 3725 becomes "1:2:05".
