@@ -20,9 +20,9 @@ public class PList : Dictionary<string, object>
 		if (parser != null && parser.Parse(file))
 		{
 			// Only the first dict in the document is read as the root.
-			XmlNode disct = parser.root.GetElementsByTagName("dict").Item(0);
+			XmlNode rootDict = parser.root.GetElementsByTagName("dict").Item(0);
 
-			Parse(this, disct.ChildNodes);
+			Parse(this, rootDict.ChildNodes);
 		}
 	}
 
@@ -43,14 +43,13 @@ public class PList : Dictionary<string, object>
 		List<System.Object> data = new List<System.Object>();
 		foreach (XmlNode element in elements)
 		{
-			System.Object obj = ParseValue(element);
-			data.Add(obj);
+			data.Add(ParseValue(element));
 		}
 		return data;
 	}
 	private System.Object ParseValue(XmlNode val)
 	{
-		string name = val.Name.ToString();
+		string name = val.Name;
 		switch (name)
 		{
 			case "dict":
