@@ -15,7 +15,7 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            if (MonoBehaviourSingleton<T>.instance == null)
+            if (instance == null)
             {
                 // During shutdown this returns null rather than spawning a new object.
                 if (isQuit)
@@ -24,17 +24,17 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
                 }
                 lock (s_lock_instance)
                 {
-                    MonoBehaviourSingleton<T>.instance = GameObject.FindObjectOfType<T>();
-                    if (null == MonoBehaviourSingleton<T>.instance)
+                    instance = GameObject.FindObjectOfType<T>();
+                    if (null == instance)
                     {
-                        var endpass = new GameObject();
-                        endpass.name = typeof(T).Name;
-                        MonoBehaviourSingleton<T>.instance = endpass.AddComponent<T>();
-                        endpass.GetOrAddComponent<DontDestroyOnLoad>();
+                        var go = new GameObject();
+                        go.name = typeof(T).Name;
+                        instance = go.AddComponent<T>();
+                        go.GetOrAddComponent<DontDestroyOnLoad>();
                     }
                 }
             }
-            return MonoBehaviourSingleton<T>.instance;
+            return instance;
         }
     }
 
@@ -46,12 +46,12 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
         }
         // The first Awake claims the slot (or keeps the one Instance found). A later copy destroys
         // its whole GameObject and skips onAwake.
-        if (null == MonoBehaviourSingleton<T>.instance || MonoBehaviourSingleton<T>.instance == this)
+        if (null == instance || instance == this)
         {
             gameObject.GetOrAddComponent<DontDestroyOnLoad>();
             instance = this as T;
         }
-        else if (MonoBehaviourSingleton<T>.instance != this)
+        else if (instance != this)
         {
             GameObject.Destroy(gameObject);
             return;
