@@ -86,20 +86,20 @@ public class AdManager : SimpleSingleton<AdManager>
             });
             
         }
-        public void CollectAdData(string strEvent, string unit, string reason = "", long loadSec = -1, string source = "",string adInfoStr = "")
+        public void CollectAdData(string strEvent, string unit, string reason = "", long loadMs = -1, string source = "",string adInfoStr = "")
         {
-            GameUtil.LogFormat("Ixlenia AD {0} unit:{1} reason:{2} loadTime:{3} source:{4} adInfoStr:{5}", strEvent, unit, reason, loadSec, source,adInfoStr);
+            GameUtil.LogFormat("Ixlenia AD {0} unit:{1} reason:{2} loadTime:{3} source:{4} adInfoStr:{5}", strEvent, unit, reason, loadMs, source,adInfoStr);
 
             // The dictionary comes from AnalyticsTool and is filled fresh for each event.
             Dictionary<string, object> adsDic = AnalyticsTool.inst.GetTempDic();
             adsDic.Add("adunit", unit);
             adsDic.Add("source", string.IsNullOrEmpty(source) ? "null" : source);
 
-            // Only request and response events carry loadTime (seconds) and msg. loadSec of -1 is
+            // Only request and response events carry loadTime (seconds) and msg. loadMs of -1 is
             // sent as -0.001.
             if ("AD_Request".Equals(strEvent) || "AD_Response".Equals(strEvent))
             {
-                adsDic.Add("loadTime", loadSec / 1000f);
+                adsDic.Add("loadTime", loadMs / 1000f);
                 adsDic.Add("msg", reason);
             }
             if(!string.IsNullOrEmpty(adInfoStr)){
@@ -199,15 +199,15 @@ public class AdManager : SimpleSingleton<AdManager>
         }
         public void OnLoaded(string unitId)
         {
-            long loadSec = GetLoadTime(unitId);
+            long loadMs = GetLoadTime(unitId);
             string source = GetLoadSource(unitId);
-            CollectAdData("AD_Response", unitId, "success", loadSec, source);
+            CollectAdData("AD_Response", unitId, "success", loadMs, source);
         }
         public void OnLoadError(string unitId, string message, System.Action onFailed = null)
         {
-            long loadSec = GetLoadTime(unitId);
+            long loadMs = GetLoadTime(unitId);
             string source = GetLoadSource(unitId);
-            CollectAdData("AD_Response", unitId, message, loadSec, source);
+            CollectAdData("AD_Response", unitId, message, loadMs, source);
 
             Loom.QueueOnMainThread(()=> {
                 if (onFailed != null)
@@ -221,9 +221,9 @@ public class AdManager : SimpleSingleton<AdManager>
         }
         public void OnShow(string unitId, System.Action onShow,string adInfoStr)
         {
-            long loadSec = GetLoadTime(unitId);
+            long loadMs = GetLoadTime(unitId);
             string source = GetShowSource(unitId);
-            CollectAdData("AD_Show", unitId, "", loadSec, source,adInfoStr);
+            CollectAdData("AD_Show", unitId, "", loadMs, source,adInfoStr);
             Loom.QueueOnMainThread(()=> {
                 if (onShow != null)
                     onShow();
@@ -231,10 +231,10 @@ public class AdManager : SimpleSingleton<AdManager>
         }
         public void OnShowFailed(string unitId, string message, System.Action onFailed = null)
         {
-            long loadSec = GetLoadTime(unitId);
+            long loadMs = GetLoadTime(unitId);
             string source = GetShowSource(unitId);
             // The failure message is logged to analytics as an empty reason.
-            CollectAdData("AD_ShowFailed", unitId, "", loadSec, source);
+            CollectAdData("AD_ShowFailed", unitId, "", loadMs, source);
             Loom.QueueOnMainThread(()=> {
                 if(onFailed!=null)
                     onFailed();

@@ -545,12 +545,12 @@ public class MopubWrapper : MonoBehaviourSingleton<MopubWrapper>
     {
         JsonData jsonData = JsonMapper.ToObject(msg);
         var adunitid = (string)jsonData["unitId"];
-        var errorCode = (string)jsonData["errorMsg"];
+        var errorMsg = (string)jsonData["errorMsg"];
 
         NativeAdListener listener = getNativeListener(adunitid);
         if (listener != null)
         {
-            listener.OnNativeFail(adunitid, errorCode);
+            listener.OnNativeFail(adunitid, errorMsg);
         }
     }
 
@@ -661,11 +661,11 @@ public class MopubWrapper : MonoBehaviourSingleton<MopubWrapper>
     {
         JsonData jsonData = JsonMapper.ToObject(msg);
         var adunitid = (string)jsonData["unitId"];
-        var errorCode = (string)jsonData["errorMsg"];
+        var errorMsg = (string)jsonData["errorMsg"];
 
         if (_rewardAdListener != null)
         {
-            _rewardAdListener.OnRewardAdFail(adunitid, errorCode);
+            _rewardAdListener.OnRewardAdFail(adunitid, errorMsg);
         }
     }
 
@@ -756,11 +756,11 @@ public class MopubWrapper : MonoBehaviourSingleton<MopubWrapper>
     {
         JsonData jsonData = JsonMapper.ToObject(msg);
         var adunitid = (string)jsonData["unitId"];
-        var errorCode = (string)jsonData["errorMsg"];
+        var errorMsg = (string)jsonData["errorMsg"];
 
         if (_interstitialListener != null)
         {
-            _interstitialListener.OnInterstitialFail(adunitid, errorCode);
+            _interstitialListener.OnInterstitialFail(adunitid, errorMsg);
         }
     }
 
@@ -851,11 +851,11 @@ public class MopubWrapper : MonoBehaviourSingleton<MopubWrapper>
     {
         JsonData jsonData = JsonMapper.ToObject(msg);
         var adunitid = (string)jsonData["unitId"];
-        var errorCode = (string)jsonData["errorMsg"];
+        var errorMsg = (string)jsonData["errorMsg"];
 
         if (_BannerListener != null)
         {
-            _BannerListener.OnBannerFail(adunitid, errorCode);
+            _BannerListener.OnBannerFail(adunitid, errorMsg);
         }
     }
 
@@ -944,11 +944,11 @@ public class MopubWrapper : MonoBehaviourSingleton<MopubWrapper>
     {
         JsonData jsonData = JsonMapper.ToObject(msg);
         var adunitid = (string)jsonData["unitId"];
-        var errorCode = (string)jsonData["errorMsg"];
+        var errorMsg = (string)jsonData["errorMsg"];
 
         if (_SplashListener != null)
         {
-            _SplashListener.OnSplashFail(adunitid, errorCode);
+            _SplashListener.OnSplashFail(adunitid, errorMsg);
         }
     }
 
