@@ -65,7 +65,7 @@ public class AnalyticsTool
 #if ENABLE_LOG
         if (UnityEngine.Debug.unityLogger.logEnabled)
         {
-            string str1 = string.Format("\nEventMap: {0}\n----------------\n", eventType);
+            string logText = string.Format("\nEventMap: {0}\n----------------\n", eventType);
             string eventParameterStr = "";
             if (eventParameter.Count > 0)
             {
@@ -78,9 +78,9 @@ public class AnalyticsTool
                         eventParameterStr += "\n";
                     eventParameterStr += key + ":" + value.ToString();
                 }
-                str1 += string.Format("{0}\n----------------\n", eventParameterStr);
+                logText += string.Format("{0}\n----------------\n", eventParameterStr);
             }
-            GameUtil.Log(str1);
+            GameUtil.Log(logText);
         }
 #endif
         Dictionary<string, object> umparams = new Dictionary<string, object>();

@@ -9,7 +9,7 @@ public class AndroidNotification : INotification, IDisposable
         GameUtil.Log("AndroidNotification:id:" +id+ ",name:" + name + ",title:" + title + ",content:" + content + ",time:" + triggerTime);
     }
 
-    public void Unregister(int i)
+    public void Unregister(int id)
     {
     }
 

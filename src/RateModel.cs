@@ -153,12 +153,12 @@ public class RateModel
             TimeSpan ts = DateTime.Now - dtFrom;
             // Sunday is 0 in DayOfWeek. Mapping it to 7 gives days into a Monday-based week. For
             // example, on Wednesday (3), a prompt before this Monday 00:00 fell in an earlier week.
-            int weekNum = Convert.ToInt32(DateTime.Now.DayOfWeek);
-            if (weekNum == 0)
+            int dayOfWeek = Convert.ToInt32(DateTime.Now.DayOfWeek);
+            if (dayOfWeek == 0)
             {
-                weekNum = 7;
+                dayOfWeek = 7;
             }
-            if (ts.TotalDays >= 7 || dtFrom < DateTime.Today.AddDays(1 - weekNum))
+            if (ts.TotalDays >= 7 || dtFrom < DateTime.Today.AddDays(1 - dayOfWeek))
             {
                 return true;
             }

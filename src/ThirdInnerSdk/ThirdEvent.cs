@@ -34,7 +34,7 @@ namespace ThirdInnerSdk
     public class ThirdEvent
     {
         // 事件队列
-        private Dictionary<ThirdSdk.THIRD_EVENT_TYPE, Action<object>> _list = new Dictionary<ThirdSdk.THIRD_EVENT_TYPE, Action<object>>();
+        private Dictionary<ThirdSdk.THIRD_EVENT_TYPE, Action<object>> _listeners = new Dictionary<ThirdSdk.THIRD_EVENT_TYPE, Action<object>>();
         /// <summary>
         /// Written by pool threads and drained by Update; every access locks on this queue.
         /// </summary>
@@ -78,9 +78,9 @@ namespace ThirdInnerSdk
                 {
                     EventParam ep = this._executionQueue.Dequeue();
                     // Events with no listener are dequeued and discarded.
-                    if (this._list.ContainsKey(ep.GetEventType()))
+                    if (this._listeners.ContainsKey(ep.GetEventType()))
                     {
-                        this._list[ep.GetEventType()](ep.GetParam());
+                        this._listeners[ep.GetEventType()](ep.GetParam());
                     }
                 }
             }
@@ -95,16 +95,16 @@ namespace ThirdInnerSdk
         {
             // Removing a delegate that is not present does nothing, so the remove-then-add pair
             // always leaves exactly one copy.
-            if (this._list.ContainsKey(eventType))
+            if (this._listeners.ContainsKey(eventType))
             {
                 // 预防添加重复事件
                 /* +=的方式加载监听，每这样添加一次监听，函数也会被调用一次 */
-                this._list[eventType] -= listener;
-                this._list[eventType] += listener;
+                this._listeners[eventType] -= listener;
+                this._listeners[eventType] += listener;
             }
             else
             {
-                this._list[eventType] = listener;
+                this._listeners[eventType] = listener;
             }
         }
         /// <summary>
@@ -114,13 +114,13 @@ namespace ThirdInnerSdk
         /// <param name="listener">监听函数</param>
         public void RemoveListener(ThirdSdk.THIRD_EVENT_TYPE eventType, Action<object> listener)
         {
-            if (!this._list.ContainsKey(eventType)) return;
-            this._list[eventType] -= listener;
+            if (!this._listeners.ContainsKey(eventType)) return;
+            this._listeners[eventType] -= listener;
             // Removing the last listener leaves null. Dropping the key stops Update from invoking
             // a null delegate.
-            if (this._list[eventType] == null)
+            if (this._listeners[eventType] == null)
             {
-                this._list.Remove(eventType);
+                this._listeners.Remove(eventType);
             }
         }
     }
