@@ -15,13 +15,12 @@ public static class DeviceUtil
     /// </summary>
     public static string GetCountry()
     {
-        string strCOuntry = string.Empty;
-        strCOuntry= androidHelper.CallStatic<string>("GetCountry",androidContext);
-        if (string.IsNullOrEmpty(strCOuntry))
+        string country = androidHelper.CallStatic<string>("GetCountry",androidContext);
+        if (string.IsNullOrEmpty(country))
         {
-            strCOuntry = System.Globalization.RegionInfo.CurrentRegion.Name.ToLower();
+            country = System.Globalization.RegionInfo.CurrentRegion.Name.ToLower();
         }
-        return strCOuntry;
+        return country;
     }
 
     // 方便测试做模拟国家过滤使用

@@ -111,8 +111,8 @@ public static class GameUtil
 
     public static void GetDirs(string dirPath, ref List<string> dirs, bool searchSubFolder = true)
     {
-        var fielArray = Directory.GetFiles(dirPath);
-        foreach (var file in fielArray)
+        var fileArray = Directory.GetFiles(dirPath);
+        foreach (var file in fileArray)
         {
             var path = file.Replace('\\', '/');
             if (System.IO.Path.GetExtension(path) == ".unity")
@@ -178,8 +178,8 @@ public static class GameUtil
     //判断某个值是否是在势力掩码上,线检测
     public static bool IsMask(LayerMask layerMask, int layer)
     {
-        var layerMask2 = (int) Mathf.Pow(2, layer);
-        return (layerMask.value & layerMask2) == layerMask2;
+        var layerBit = (int) Mathf.Pow(2, layer);
+        return (layerMask.value & layerBit) == layerBit;
     }
 
     #region Log记录，添加条件编译方式，在发布代码时，可以自动屏蔽log信息
@@ -464,9 +464,9 @@ public static class GameUtil
 
     public static void PrintByteArray(byte[] bytes)
     {
-        var reslut = "";
-        for (var i = 0; i < bytes.Length; i++) reslut += bytes[i] + ",";
-        Debug.LogFormat("info={0}", reslut);
+        var result = "";
+        for (var i = 0; i < bytes.Length; i++) result += bytes[i] + ",";
+        Debug.LogFormat("info={0}", result);
     }
 
     #endregion

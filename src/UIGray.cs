@@ -173,10 +173,10 @@ public class UIGray : MonoBehaviour
             list.Add(gray);
         }
 
-        var grapics = tf.GetComponentsInChildren<Graphic>();
-        foreach (var grapic in grapics)
+        var graphics = tf.GetComponentsInChildren<Graphic>();
+        foreach (var graphic in graphics)
         {
-            var gray = grapic.transform.GetOrAddComponent<UIGray>();
+            var gray = graphic.transform.GetOrAddComponent<UIGray>();
             if (list.FindIndex((x) => x == gray) == -1)
             {
                 list.Add(gray);   
