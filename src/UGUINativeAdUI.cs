@@ -105,8 +105,8 @@ public class UGUINativeAdUI : MonoBehaviour
             // The flag is set first so that calls to SetAvaiable from inside this block do not run
             // the setup again.
             isInitAd = true;
-            Vector2 rootScale = root.rect.size;
-            height = rootScale.y;
+            Vector2 rootRectSize = root.rect.size;
+            height = rootRectSize.y;
             //适配所有手机，设置广告为1080x1920
             scale = new Vector2(Screen.width / LocalGlobalSetting.SCENE_WIDTH, Screen.height / LocalGlobalSetting.SCENE_HEIGHT);
             if (nativeAdType == NativeAdType.LevelComplete)
@@ -137,7 +137,7 @@ public class UGUINativeAdUI : MonoBehaviour
             {
                 transform.localScale = (Vector2)transform.localScale * this.scale;
             }
-            rootSize = GameUtil.ScaleVector(rootScale, scale);
+            rootSize = GameUtil.ScaleVector(rootRectSize, scale);
             if(nativeAdType == NativeAdType.Banner)
             {
                 // The serialized rootPos.y is negated and pushed down by the safe-area offset.
